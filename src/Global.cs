@@ -75,7 +75,7 @@ namespace Torritix.Toad.SmartGrid {
 							continue;
 						}
 					}
-					sinfo.AddValue(name, value);
+					sinfo.AddValue(name, value is Enum ? value.ToString() : value);
 				}
 			}
 		}

@@ -111,6 +111,7 @@ namespace Torritix.Toad.SmartGrid {
             switch (documentActionQueryArgs.Operation) {
                 case "Refresh":
                 case "Print":
+                case "PrintPreview":
                 case "Open":
                 case "Save":
                 case "SaveAs":

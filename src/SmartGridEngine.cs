@@ -441,9 +441,7 @@ namespace Torritix.Toad.SmartGrid
                     // Steps per connection: 1 for connecting, and for each schema 1 for the switch
                     // plus 1 per query. With 3 queries and 2 schemas that is 1 + 4 * 2 = 9.
                     process.TotalSteps += 1 + (1 + context.Model.Queries.Length) * context.GridConnection.Schemas.Length;
-                    // Assigned rather than incremented, so with several connections this resets
-                    // progress shared by all of them.
-                    process.FinishedSteps = 1;
+                    process.FinishedSteps += 1;
                     foreach (string schema in context.GridConnection.Schemas)
                     {
                         if (cancelled)
@@ -1042,10 +1040,10 @@ namespace Torritix.Toad.SmartGrid
                                     band.Columns.Add(col2);
                                     if (last != null)
                                     {
-                                        // Hiding matches the column's field name exactly as listed
-                                        // in the query's HideColumns.
+                                        // Hiding matches the column's caption, the result's column
+                                        // name, exactly as listed in the query's HideColumns.
                                         if (last.Query.HideColumns
-                                            .Where(x => x == col2.FieldName)
+                                            .Where(x => x == col2.Caption)
                                             .FirstOrDefault() != null)
                                         {
                                             col2.Visible = false;

@@ -204,6 +204,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			Columns.Clear();
 			foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(GridControl.DataSource))
 			{
+				if (!property.IsBrowsable) continue;
 				GridColumn column = CreateColumn();
 				column.FieldName = property.Name;
 				column.Caption = property.DisplayName;

@@ -217,7 +217,8 @@ namespace Quest.FastData
 		{
 			private readonly FastColumn column;
 
-			public ColumnDescriptor(FastColumn column) : base(column.ColumnName, null)
+			// Columns of the host's own types, not plain system values, are not shown by a grid.
+			public ColumnDescriptor(FastColumn column) : base(column.ColumnName, column.DataType.Namespace == "System" ? null : new Attribute[] { BrowsableAttribute.No })
 			{
 				this.column = column;
 			}
