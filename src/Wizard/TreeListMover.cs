@@ -19,8 +19,8 @@ namespace Torritix.Toad.SmartGrid.Wizard
 		{
 			SimpleButton up = new SimpleButton { Text = "\u25B2", Size = new Size(25, 25), Location = new Point(2, 0) };
 			SimpleButton down = new SimpleButton { Text = "\u25BC", Size = new Size(25, 25), Location = new Point(2, 29) };
-			up.Click += delegate { Move(-1); };
-			down.Click += delegate { Move(1); };
+			up.Click += delegate { MoveFocusedNode(-1); };
+			down.Click += delegate { MoveFocusedNode(1); };
 			Controls.Add(up);
 			Controls.Add(down);
 		}
@@ -34,7 +34,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			}
 		}
 
-		private void Move(int offset)
+		private void MoveFocusedNode(int offset)
 		{
 			TreeListNode node = list == null ? null : list.FocusedNode;
 			if (node == null) return;

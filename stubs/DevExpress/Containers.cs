@@ -44,8 +44,10 @@ namespace DevExpress.XtraBars
 	{
 	}
 
-	public class BarManager : Component
+	public class BarManager : Component, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		public List<BarDockControl> DockControls { get; } = new List<BarDockControl>();
 		public List<BarItem> Items { get; } = new List<BarItem>();
 		public Control Form { get; set; }
@@ -61,8 +63,10 @@ namespace DevExpress.XtraBars
 	}
 
 	/// <summary>A context menu of bar items; BeforePopup may cancel it.</summary>
-	public class PopupMenu : Component
+	public class PopupMenu : Component, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		private readonly List<BarItem> items = new List<BarItem>();
 
 		public BarManager Manager { get; set; }
@@ -104,8 +108,10 @@ namespace DevExpress.XtraLayout
 	}
 
 	/// <summary>A rectangle of the layout; an item with a control places the control there.</summary>
-	public class BaseLayoutItem : Component
+	public class BaseLayoutItem : Component, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		public string Name { get; set; }
 		public string Text { get; set; }
 		public string CustomizationFormText { get; set; }
@@ -191,8 +197,10 @@ namespace DevExpress.XtraLayout
 		}
 	}
 
-	public class LayoutControl : Panel
+	public class LayoutControl : Panel, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		private LayoutControlGroup root;
 
 		public List<BaseLayoutItem> HiddenItems { get; } = new List<BaseLayoutItem>();
@@ -286,8 +294,10 @@ namespace DevExpress.XtraWizard
 	/// Shows one page at a time with a title strip and Help, Back, Next, Finish and Cancel
 	/// buttons; Finish closes the form with OK and Cancel with Cancel.
 	/// </summary>
-	public class WizardControl : Control
+	public class WizardControl : Control, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		private readonly Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
 		private readonly Label title = new Label { Dock = DockStyle.Top, Height = 44, Font = new Font(Control.DefaultFont.FontFamily, 12f), Padding = new Padding(8, 4, 0, 0) };
 		private readonly Button help = new Button { Text = "Help", Left = 8 };
@@ -401,8 +411,10 @@ namespace DevExpress.XtraTab
 		public bool PageVisible { get; set; } = true;
 	}
 
-	public class XtraTabControl : TabControl
+	public class XtraTabControl : TabControl, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		public TabButtons HeaderButtons { get; set; }
 		public TabButtonShowMode HeaderButtonsShowMode { get; set; }
 		public XtraTabPage SelectedTabPage { get { return SelectedTab as XtraTabPage; } set { SelectedTab = value; } }

@@ -19,29 +19,55 @@ namespace DevExpress.XtraEditors
 
 	public class XtraForm : Form
 	{
+		/// <summary>Keeps the form on the screen where centring over a smaller parent would push it off.</summary>
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+			Rectangle area = Screen.FromControl(this).WorkingArea;
+			Location = new Point(Math.Max(area.Left, Math.Min(Left, area.Right - Width)), Math.Max(area.Top, Math.Min(Top, area.Bottom - Height)));
+		}
 	}
 
 	public class XtraUserControl : UserControl
 	{
 	}
 
-	public class PanelControl : Panel
+	public class PanelControl : Panel, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public new BorderStyles BorderStyle { get; set; }
+
+		/// <summary>In a flow of panels each keeps its own height (Mono's flow layout stretches anchored ones to nothing).</summary>
+		protected override void OnParentChanged(EventArgs e)
+		{
+			base.OnParentChanged(e);
+			if (Parent is FlowLayoutPanel) Anchor = AnchorStyles.Top | AnchorStyles.Left;
+		}
 	}
 
-	public class GroupControl : GroupBox
+	public class GroupControl : GroupBox, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 	}
 
-	public class PopupContainerControl : Panel
+	/// <summary>Hidden until an editor pops it up.</summary>
+	public class PopupContainerControl : PanelControl
 	{
+		public PopupContainerControl() { Visible = false; }
+
+		public override bool AutoSize { get { return false; } set { } }
+
+
 		public PopupContainerEdit OwnerEdit { get; internal set; }
 	}
 
-	public class SplitContainerControl : SplitContainer
+	public class SplitContainerControl : SplitContainer, ISupportInitialize
 	{
+		public new void BeginInit() { }
+		public new void EndInit() { }
 		public SplitContainerControl() { Orientation = Orientation.Horizontal; }
 
 		public bool Horizontal
@@ -170,48 +196,65 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	/// <summary>Opens a control under an owner as a drop-down; closing it calls back once.</summary>
+	/// <summary>Opens a control in a borderless window under an owner; closing it, or clicking elsewhere, calls back once.</summary>
 	public class PopupHost
 	{
-		private readonly ToolStripDropDown dropDown = new ToolStripDropDown { AutoClose = true, Padding = Padding.Empty };
-		private readonly Control content;
-		private readonly Control parent;
+		private readonly Form window = new Form { FormBorderStyle = FormBorderStyle.FixedSingle, ControlBox = false, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Text = "" };
 
 		public PopupHost(Control content, Action closed)
 		{
-			this.content = content;
-			parent = content.Parent;
-			ToolStripControlHost host = new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size };
-			dropDown.Items.Add(host);
-			dropDown.Closed += delegate
+			Control parent = content.Parent;
+			DockStyle dock = content.Dock;
+			window.ClientSize = content.Size;
+			content.Parent = window;
+			content.Dock = DockStyle.Fill;
+			content.Visible = true;
+			window.Deactivate += delegate { window.BeginInvoke(new MethodInvoker(window.Close)); };
+			window.FormClosed += delegate
 			{
-				dropDown.Items.Clear();
-				if (parent != null) content.Parent = parent;
+				content.Visible = false;
+				content.Dock = dock;
+				content.Parent = parent;
 				closed?.Invoke();
 			};
 		}
 
-		public void Show(Control owner, Rectangle bounds)
+		/// <summary>Keeps the window at the size the control asks for as its content changes.</summary>
+		public void FitTo(Control measured)
 		{
-			content.Visible = true;
-			dropDown.Show(owner, new Point(bounds.Left, bounds.Bottom));
+			LayoutEventHandler fit = delegate
+			{
+				Size want = measured.GetPreferredSize(Size.Empty);
+				if (want.Width > 0 && want.Height > 0 && want != window.ClientSize) window.ClientSize = want;
+			};
+			measured.Layout += fit;
+			window.FormClosed += delegate { measured.Layout -= fit; };
+			fit(null, null);
 		}
 
-		public void Close() { dropDown.Close(); }
+		public void Show(Control owner, Rectangle bounds)
+		{
+			window.Location = owner.PointToScreen(new Point(bounds.Left, bounds.Bottom));
+			window.Show(owner.FindForm());
+		}
+
+		public void Close() { if (!window.IsDisposed) window.Close(); }
 	}
 
 	public class PopupContainerEdit : ButtonEdit
 	{
 		private PopupHost host;
-		internal RepositoryItemPopupContainerEdit Item { get; set; }
+		public RepositoryItemPopupContainerEdit Item { get; internal set; }
 
 		public void ShowPopup(Rectangle bounds)
 		{
+			if (Item.PopupControl == null) return;
+			Item.PopupControl.OwnerEdit = this;
 			CancelEventArgs args = new CancelEventArgs();
 			Item.RaiseQueryPopUp(this, args);
-			if (args.Cancel || Item.PopupControl == null) return;
-			Item.PopupControl.OwnerEdit = this;
+			if (args.Cancel) return;
 			host = new PopupHost(Item.PopupControl, delegate { Item.RaiseClosed(this); });
+			if (Item.PopupControl.Controls.Count > 0) host.FitTo(Item.PopupControl.Controls[0]);
 			host.Show(Parent ?? this, bounds);
 		}
 
@@ -257,7 +300,11 @@ namespace DevExpress.XtraEditors
 	{
 		private PopupHost host;
 
-		public CheckedComboBoxEdit() { ReadOnly = true; }
+		public CheckedComboBoxEdit()
+		{
+			ReadOnly = true;
+			BackColor = SystemColors.Window;
+		}
 
 		protected override RepositoryItemButtonEdit NewProperties() { return new RepositoryItemCheckedComboBoxEdit(); }
 
@@ -334,13 +381,23 @@ namespace DevExpress.XtraEditors
 
 		public object EditValue { get { return selectedIndex < 0 ? null : Properties.Items[selectedIndex].Value; } }
 
+		/// <summary>Items stack while they fit the height, else they stand side by side.</summary>
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			int count = Controls.Count;
+			bool stack = Height >= 22 * count + 4;
+			for (int i = 0; i < count; i++)
+				Controls[i].Location = stack ? new Point(4, 2 + 22 * i) : new Point(4 + i * (Width / Math.Max(1, count)), Math.Max(0, (Height - 22) / 2));
+		}
+
 		private void Build()
 		{
 			Controls.Clear();
 			for (int i = 0; i < Properties.Items.Count; i++)
 			{
 				int index = i;
-				RadioButton button = new RadioButton { Text = Properties.Items[i].Description, AutoSize = true, Location = new Point(4, 4 + 22 * i), Checked = i == selectedIndex };
+				RadioButton button = new RadioButton { Text = Properties.Items[i].Description, AutoSize = true, Checked = i == selectedIndex };
 				button.CheckedChanged += delegate { if (button.Checked) SelectedIndex = index; };
 				Controls.Add(button);
 			}
@@ -405,7 +462,7 @@ namespace DevExpress.XtraEditors.Controls
 	{
 		public int Add(object value)
 		{
-			Add(new CheckedListBoxItem(value));
+			InsertItem(Count, new CheckedListBoxItem(value));
 			return Count - 1;
 		}
 	}
@@ -474,8 +531,10 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Repository
 {
-	public class RepositoryItem : Component
+	public class RepositoryItem : Component, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		public string Name { get; set; }
 		public bool AutoHeight { get; set; }
 		public string NullText { get; set; }

@@ -66,8 +66,9 @@ namespace DevExpress.XtraTreeList.Nodes
 			get { return TreeList.Selection.Contains(this); }
 			set
 			{
-				if (value == Selected) return;
-				if (value) TreeList.Selection.Add(this); else TreeList.Selection.Remove(this);
+				// With single selection, selecting a node focuses it.
+				if (value) TreeList.FocusedNode = this;
+				else TreeList.Selection.Remove(this);
 			}
 		}
 
@@ -407,8 +408,10 @@ namespace DevExpress.XtraTreeList
 	/// Rows are the visible nodes under expanded parents, drawn as: indent, expand box, state
 	/// image, check box, select image, then one cell per visible column in VisibleIndex order.
 	/// </summary>
-	public class TreeList : Control
+	public class TreeList : Control, ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		private const int RowHeight = 20, HeaderHeight = 22, Box = 12, Image = 16;
 		private readonly TreeListNodes nodes;
 		private readonly VScrollBar scroll = new VScrollBar { Dock = DockStyle.Right, Visible = false };
@@ -466,6 +469,15 @@ namespace DevExpress.XtraTreeList
 				CloseEditor();
 				TreeListNode old = focusedNode;
 				focusedNode = value;
+				// The focused node becomes the selection before focus listeners run.
+				if (value != null && !(Selection.Count == 1 && Selection[0] == value))
+				{
+					Action changed = Selection.Changed;
+					Selection.Changed = null;
+					Selection.Clear();
+					Selection.Changed = changed;
+					Selection.Add(value);
+				}
 				Invalidate();
 				FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, value));
 			}
@@ -732,15 +744,7 @@ namespace DevExpress.XtraTreeList
 				hit.Node.Expanded = !hit.Node.Expanded;
 				return;
 			}
-			bool wasFocused = FocusedNode == hit.Node;
 			FocusedNode = hit.Node;
-			if (!(Selection.Count == 1 && Selection[0] == hit.Node))
-			{
-				Selection.Changed = null;
-				Selection.Clear();
-				Selection.Changed = delegate { Invalidate(); SelectionChanged?.Invoke(this, EventArgs.Empty); };
-				Selection.Add(hit.Node);
-			}
 			if (hit.HitInfoType == HitInfoType.StateImage)
 			{
 				hit.Node.Checked = !hit.Node.Checked;
@@ -802,11 +806,11 @@ namespace DevExpress.XtraTreeList
 			RepositoryItemPopupBase popup = edit as RepositoryItemPopupBase;
 			if (edit is RepositoryItemPopupContainerEdit)
 			{
-				PopupContainerEdit owner = new PopupContainerEdit { Item = (RepositoryItemPopupContainerEdit)edit, Bounds = bounds, Text = Convert.ToString(value) };
+				PopupContainerEdit owner = new PopupContainerEdit { Item = (RepositoryItemPopupContainerEdit)edit, Bounds = bounds, Text = Convert.ToString(value), Tag = new object[] { node, column } };
 				Controls.Add(owner);
 				editor = owner;
 				((RepositoryItemPopupContainerEdit)edit).Closed += ClosedOnce;
-				owner.ShowPopup(new Rectangle(0, 0, bounds.Width, bounds.Height));
+				owner.ShowPopup(bounds);
 			}
 			else if (edit is RepositoryItemCheckedComboBoxEdit)
 			{
@@ -858,9 +862,14 @@ namespace DevExpress.XtraTreeList
 			}
 		}
 
+		/// <summary>After the popup's own Closed handlers, the cell's value counts as edited.</summary>
 		private void ClosedOnce(object sender, ClosedEventArgs e)
 		{
-			((RepositoryItemPopupContainerEdit)((PopupContainerEdit)sender).Item).Closed -= ClosedOnce;
+			PopupContainerEdit owner = (PopupContainerEdit)sender;
+			owner.Item.Closed -= ClosedOnce;
+			object[] cell = (object[])owner.Tag;
+			TreeListNode node = (TreeListNode)cell[0];
+			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(node, (TreeListColumn)cell[1], node.GetValue(cell[1])));
 			BeginInvoke(new MethodInvoker(CloseEditor));
 		}
 
