@@ -478,59 +478,87 @@ namespace DevExpress.XtraReports.UI
 {
 	/// <summary>
 	/// A report over a table: DisplayName is the title, then the table's column captions (which
-	/// may hold several lines) and its rows, paged to fit, shown in a print preview.
+	/// may hold several lines) and its rows, paged to fit. The preview draws the pages itself, so
+	/// it needs no printer; its Print button sends them to the default printer.
 	/// </summary>
 	public class XtraReport : Component
 	{
-		private int nextRow;
-
 		public string DisplayName { get; set; }
 		public object DataSource { get; set; }
 
-		public PrintDocument CreateDocument()
+		/// <summary>Draws the page that starts at row first and returns the row after it.</summary>
+		public int DrawPage(Graphics g, Rectangle page, int first)
 		{
 			DataTable table = (DataTable)DataSource;
-			PrintDocument document = new PrintDocument { DocumentName = DisplayName };
-			document.BeginPrint += delegate { nextRow = 0; };
-			document.PrintPage += delegate(object sender, PrintPageEventArgs e)
+			Font font = Control.DefaultFont;
+			using (Font titleFont = new Font(font.FontFamily, 14f, FontStyle.Bold))
+			using (Font bold = new Font(font, FontStyle.Bold))
 			{
-				Graphics g = e.Graphics;
-				Rectangle page = e.MarginBounds;
-				using (Font titleFont = new Font(Control.DefaultFont.FontFamily, 14f, FontStyle.Bold))
-				using (Font bold = new Font(Control.DefaultFont, FontStyle.Bold))
+				int y = page.Top;
+				g.DrawString(DisplayName, titleFont, Brushes.Black, page.Left, y);
+				y += titleFont.Height + 8;
+				int width = table.Columns.Count == 0 ? page.Width : page.Width / table.Columns.Count;
+				int header = 0;
+				for (int c = 0; c < table.Columns.Count; c++)
 				{
-					Font font = Control.DefaultFont;
-					int y = page.Top;
-					g.DrawString(DisplayName, titleFont, Brushes.Black, page.Left, y);
-					y += titleFont.Height + 8;
-					int width = table.Columns.Count == 0 ? page.Width : page.Width / table.Columns.Count;
-					int header = 0;
-					for (int c = 0; c < table.Columns.Count; c++)
-					{
-						RectangleF cell = new RectangleF(page.Left + c * width, y, width, 100);
-						g.DrawString(table.Columns[c].Caption, bold, Brushes.Black, cell);
-						header = Math.Max(header, (int)g.MeasureString(table.Columns[c].Caption, bold, width).Height);
-					}
-					y += header + 4;
-					g.DrawLine(Pens.Black, page.Left, y - 2, page.Right, y - 2);
-					while (nextRow < table.Rows.Count && y + font.Height <= page.Bottom)
-					{
-						for (int c = 0; c < table.Columns.Count; c++)
-							g.DrawString(Convert.ToString(table.Rows[nextRow][c]), font, Brushes.Black, new RectangleF(page.Left + c * width, y, width, font.Height));
-						y += font.Height + 2;
-						nextRow++;
-					}
-					e.HasMorePages = nextRow < table.Rows.Count;
+					g.DrawString(table.Columns[c].Caption, bold, Brushes.Black, new RectangleF(page.Left + c * width, y, width, 100));
+					header = Math.Max(header, (int)g.MeasureString(table.Columns[c].Caption, bold, width).Height);
 				}
-			};
-			return document;
+				y += header + 4;
+				g.DrawLine(Pens.Black, page.Left, y - 2, page.Right, y - 2);
+				int row = first;
+				while (row < table.Rows.Count && y + font.Height <= page.Bottom)
+				{
+					for (int c = 0; c < table.Columns.Count; c++)
+						g.DrawString(Convert.ToString(table.Rows[row][c]), font, Brushes.Black, new RectangleF(page.Left + c * width, y, width, font.Height));
+					y += font.Height + 2;
+					row++;
+				}
+				return row;
+			}
 		}
 
 		public void ShowPreviewDialog()
 		{
-			using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = CreateDocument(), Width = 900, Height = 700 })
+			DataTable table = (DataTable)DataSource;
+			using (Form preview = new Form { Text = DisplayName, Width = 900, Height = 750, StartPosition = FormStartPosition.CenterParent })
 			{
-				dialog.ShowDialog();
+				FlowLayoutPanel pages = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = SystemColors.AppWorkspace };
+				Button print = new Button { Text = "Print", Dock = DockStyle.Top };
+				print.Click += delegate
+				{
+					try { Print(); }
+					catch (Exception e) { MessageBox.Show(preview, e.Message, DisplayName); }
+				};
+				int row = 0;
+				do
+				{
+					Bitmap page = new Bitmap(827, 1169);
+					using (Graphics g = Graphics.FromImage(page))
+					{
+						g.Clear(Color.White);
+						row = DrawPage(g, new Rectangle(60, 60, 707, 1049), row);
+					}
+					pages.Controls.Add(new PictureBox { Image = page, Size = page.Size, Margin = new Padding(10) });
+				} while (row < table.Rows.Count);
+				preview.Controls.Add(pages);
+				preview.Controls.Add(print);
+				preview.ShowDialog();
+			}
+		}
+
+		public void Print()
+		{
+			int row = 0;
+			using (PrintDocument document = new PrintDocument { DocumentName = DisplayName })
+			{
+				document.BeginPrint += delegate { row = 0; };
+				document.PrintPage += delegate(object sender, PrintPageEventArgs e)
+				{
+					row = DrawPage(e.Graphics, e.MarginBounds, row);
+					e.HasMorePages = row < ((DataTable)DataSource).Rows.Count;
+				};
+				document.Print();
 			}
 		}
 	}

@@ -304,6 +304,7 @@ namespace DevExpress.XtraEditors
 		{
 			ReadOnly = true;
 			BackColor = SystemColors.Window;
+			Properties.Items.Changed = delegate { Text = Properties.JoinChecked(); };
 		}
 
 		protected override RepositoryItemButtonEdit NewProperties() { return new RepositoryItemCheckedComboBoxEdit(); }
@@ -460,6 +461,12 @@ namespace DevExpress.XtraEditors.Controls
 
 	public class CheckedListBoxItemCollection : NotifyingCollection<CheckedListBoxItem>
 	{
+		protected override void InsertItem(int index, CheckedListBoxItem item)
+		{
+			item.Owner = this;
+			base.InsertItem(index, item);
+		}
+
 		public int Add(object value)
 		{
 			InsertItem(Count, new CheckedListBoxItem(value));
@@ -494,9 +501,17 @@ namespace DevExpress.XtraEditors.Controls
 
 	public class CheckedListBoxItem
 	{
+		private CheckState checkState;
+		internal CheckedListBoxItemCollection Owner;
+
 		public CheckedListBoxItem(object value) { Value = value; }
 		public object Value { get; }
-		public CheckState CheckState { get; set; }
+
+		public CheckState CheckState
+		{
+			get { return checkState; }
+			set { checkState = value; Owner?.Changed?.Invoke(); }
+		}
 		public override string ToString() { return Convert.ToString(Value); }
 	}
 
