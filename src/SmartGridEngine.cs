@@ -1738,8 +1738,8 @@ namespace Torritix.Toad.SmartGrid
                         Dictionary<SmartGridQuery, List<FastTable>> schemaResults = CreateSchemaResults(new[] { context }, false);
                         if (schemaResults != null)
                         {
-                            schemaCompleted = true;
                             CreateSchema(schemaResults);
+                            schemaCompleted = true;
                         }
                     }
                 }

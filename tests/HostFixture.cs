@@ -12,7 +12,7 @@ namespace Tests
 {
 	/// <summary>
 	/// The stand-in host running on its own UI thread, as the plug-in finds it, with two test
-	/// databases of two schemas each: a.alpha, a.beta, b.alpha, b.beta, all with a table items,
+	/// databases of two schemas each, in the folders Tests|first and Tests|second: a.alpha, a.beta, b.alpha, b.beta, all with a table items,
 	/// and a table extra everywhere but b.beta.
 	/// </summary>
 	public class HostFixture : IDisposable
@@ -36,8 +36,8 @@ namespace Tests
 				ui.Start();
 				ready.WaitOne();
 			}
-			A = Database("sgtest_a", "1");
-			B = Database("sgtest_b", "2");
+			A = Database("sgtest_a", "1", "first");
+			B = Database("sgtest_b", "2", "second");
 			Use(A, B);
 		}
 
@@ -56,7 +56,7 @@ namespace Tests
 			Form.Invoke(action);
 		}
 
-		private static PgConnection Database(string name, string tag)
+		private static PgConnection Database(string name, string tag, string folder)
 		{
 			using (NpgsqlConnection server = new NpgsqlConnection(Server + ";Database=postgres"))
 			{
@@ -76,7 +76,7 @@ namespace Tests
 				if (name == "sgtest_a") sql += "create table beta.extra (n int); insert into beta.extra values (" + tag + ");";
 				new NpgsqlCommand(sql, db).ExecuteNonQuery();
 			}
-			return new PgConnection(name, "Tests|" + name, connection);
+			return new PgConnection(name, "Tests|" + folder, connection);
 		}
 
 		public void Dispose()

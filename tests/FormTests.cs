@@ -1,0 +1,231 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Torritix.Toad.SmartGrid.Model;
+using Torritix.Toad.SmartGrid.Wizard;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The wizard, the query dialog and the rule popup, driven on the host's UI thread through their own handlers.</summary>
+	[Collection("host")]
+	public class FormTests
+	{
+		private readonly HostFixture host;
+
+		public FormTests(HostFixture host)
+		{
+			this.host = host;
+			host.Use(host.A, host.B);
+		}
+
+		private static T Field<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		private static void Call(object form, string name, params object[] args)
+		{
+			form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+		}
+
+		private void WaitFor(Func<bool> condition)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!host.OnUi(condition))
+			{
+				Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "timed out");
+				Thread.Sleep(50);
+			}
+		}
+
+		private static TreeListNode Node(TreeList list, string text)
+		{
+			Func<TreeListNodes, TreeListNode> find = null;
+			find = nodes => nodes.Select(n => Equals(n.GetValue(0), text) ? n : find(n.Nodes)).FirstOrDefault(n => n != null);
+			return find(list.Nodes);
+		}
+
+		/// <summary>Opens the wizard on its servers page and checks connection a with schemas alpha and beta.</summary>
+		private SmartGridWizardForm WizardWithSchemas()
+		{
+			SmartGridWizardForm form = host.OnUi(() =>
+			{
+				SmartGridWizardForm wizard = new SmartGridWizardForm(null);
+				wizard.SetStartPage(1);
+				wizard.Show();
+				TreeListNode a = Node(Field<TreeList>(wizard, "serverList"), "sgtest_a");
+				a.Checked = true;
+				Call(wizard, "serverList_AfterCheckNode", null, new NodeEventArgs(a));
+				return wizard;
+			});
+			TreeList schemas = Field<TreeList>(form, "schemaList");
+			WaitFor(() => schemas.Nodes.Count == 3);
+			host.OnUi(() =>
+			{
+				Assert.Equal(new[] { "public" }, form.GetModel().Connections[0].Schemas);
+				Node(schemas, "public").Checked = false;
+				Node(schemas, "alpha").Checked = true;
+				Node(schemas, "beta").Checked = true;
+				Call(form, "schemaList_AfterCheckNode", null, null);
+			});
+			return form;
+		}
+
+		[Fact]
+		public void WizardModelFollowsCheckedServersSchemasAndMode()
+		{
+			SmartGridWizardForm form = WizardWithSchemas();
+			host.OnUi(() =>
+			{
+				TreeList servers = Field<TreeList>(form, "serverList");
+				Assert.Equal(new[] { "first", "second" }, servers.Nodes.Select(n => (string)n.GetValue(0)));
+				SmartGridModel model = form.GetModel();
+				Assert.False(model.IsFullyQualified);
+				Assert.Equal("sgtest_a", model.Connections.Single().ConnectionIdentifier);
+				Assert.Equal(new[] { "alpha", "beta" }, model.Connections[0].Schemas);
+
+				Field<RadioGroup>(form, "rgPickSchemas").SelectedIndex = 0;
+				model = form.GetModel();
+				Assert.True(model.IsFullyQualified);
+				Assert.Equal(new[] { "public" }, model.Connections.Single().Schemas);
+				form.Close();
+			});
+		}
+
+		[Fact]
+		public void FiltersHideServersAndSchemasAndHeaderBoxSelectsTheRest()
+		{
+			SmartGridWizardForm form = WizardWithSchemas();
+			host.OnUi(() =>
+			{
+				TreeList servers = Field<TreeList>(form, "serverList"), schemas = Field<TreeList>(form, "schemaList");
+				Field<ButtonEdit>(form, "serverFilterEdit").EditValue = "_B";
+				Assert.Equal(new[] { false, true }, servers.Nodes.Select(n => n.Visible));
+				Field<ButtonEdit>(form, "serverFilterEdit").EditValue = null;
+				Assert.True(servers.Nodes.All(n => n.Visible));
+
+				Field<ButtonEdit>(form, "schemaFilterEdit").EditValue = "li";
+				Assert.Equal(new[] { "public" }, schemas.Nodes.Where(n => n.Visible).Select(n => (string)n.GetValue(0)));
+				Field<ButtonEdit>(form, "schemaFilterEdit").EditValue = "";
+				typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(schemas, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 8, 8, 0) });
+				Assert.Equal(new[] { "alpha", "beta", "public" }, form.GetModel().Connections[0].Schemas);
+				form.Close();
+			});
+		}
+
+		[Fact]
+		public void DecodeExpressionReadsSimpleMirroredAndCustomCriteria()
+		{
+			SmartGridQueryForm form = host.OnUi(() => new SmartGridQueryForm(host.A, "alpha", new SmartGridQuery()));
+			Action<string, int, string> check = (text, type, criteria) =>
+			{
+				int decodedType;
+				string decodedCriteria;
+				form.DecodeExpression(text, out decodedType, out decodedCriteria);
+				Assert.Equal(type, decodedType);
+				Assert.Equal(criteria, decodedCriteria);
+			};
+			check("column > 5", 2, "5");
+			check("5 > column", 3, "5");
+			check("'it''s' = column", 0, "it's");
+			check("column >= 1 AND column <= 9", 6, "column >= 1 AND column <= 9");
+			check("a = 1", 6, "a = 1");
+			check("", 0, "");
+			host.OnUi(() => form.Dispose());
+		}
+
+		[Fact]
+		public void QueryDialogGivesVersionsFormatsGroupingAndHiddenColumns()
+		{
+			SmartGridFormat format = new SmartGridFormat { CellsColumns = new[] { "name" }, FormatColumns = new[] { "name" }, Condition = "=", Value = "'fig'", BackgroundColor = Color.Red, Severity = SmartGridSeverity.Warning, Message = "figs" };
+			SmartGridQuery query = new SmartGridQuery
+			{
+				Name = "q",
+				Grouping = new[] { "kind" },
+				HideColumns = new[] { "id" },
+				Formats = new[] { format },
+				Versions = new[]
+				{
+					new SmartGridVersion { VersionConnectionType = "PostgreSQL", VersionMinimumVersion = new Version(9, 0), Query = "select kind, name, id from items" },
+					new SmartGridVersion { Query = "select kind, name, id from items order by id" },
+				}
+			};
+			SmartGridQueryForm form = host.OnUi(() =>
+			{
+				SmartGridQueryForm dialog = new SmartGridQueryForm(host.A, "alpha", query);
+				dialog.Show();
+				return dialog;
+			});
+			CheckedComboBoxEdit grouping = Field<CheckedComboBoxEdit>(form, "groupingCheckEdit"), hide = Field<CheckedComboBoxEdit>(form, "showColBoxEdit");
+			WaitFor(() => grouping.Enabled && hide.Enabled);
+			host.OnUi(() =>
+			{
+				Assert.Equal(new[] { "kind", "name", "id" }, grouping.Properties.Items.Select(i => i.Value));
+				Assert.Equal("kind", grouping.Text);
+				SmartGridQuery result = form.GetQuery();
+				Assert.Equal("q", result.Name);
+				Assert.Equal(new[] { "kind" }, result.Grouping);
+				Assert.Equal(new[] { "id" }, result.HideColumns);
+				Assert.Equal(new[] { "PostgreSQL", null }, result.Versions.Select(v => v.VersionConnectionType));
+				Assert.Equal(new Version(9, 0), result.Versions[0].VersionMinimumVersion);
+				Assert.Equal("select kind, name, id from items order by id", result.Versions[1].Query);
+				Assert.Equal(SmartGridSeverity.Warning, result.Formats.Single().Severity);
+				Assert.Equal(new[] { "name" }, result.Formats[0].FormatColumns);
+
+				Assert.Equal(new[] { "name", "id" }, hide.Properties.Items.Select(i => i.Value));
+				hide.Properties.Items[0].CheckState = CheckState.Checked;
+				hide.Properties.Items[1].CheckState = CheckState.Unchecked;
+				grouping.Properties.Items.Cast<CheckedListBoxItem>().ToList().ForEach(i => i.CheckState = CheckState.Checked);
+				result = form.GetQuery();
+				Assert.Equal(new[] { "name" }, result.HideColumns);
+				Assert.Equal(new[] { "kind", "name" }, result.Grouping);
+				form.Close();
+			});
+		}
+
+		private static FormattingRule Rule()
+		{
+			FormattingRule rule = new FormattingRule();
+			PopupContainerControl container = new PopupContainerControl();
+			container.Controls.Add(rule);
+			typeof(PopupContainerControl).GetProperty("OwnerEdit").SetValue(container, new PopupContainerEdit());
+			return rule;
+		}
+
+		[Fact]
+		public void RulePopupLoadsAndUpdatesSimpleAndCustomRules()
+		{
+			host.OnUi(() =>
+			{
+				FormattingRule rule = Rule();
+				rule.LoadFormat(new SmartGridFormat { CellsColumns = new[] { "b" }, Condition = ">", Value = "'x'" }, new[] { "a", "b" });
+				SmartGridFormat updated = new SmartGridFormat();
+				rule.UpdateFormat(updated);
+				Assert.True(updated.IsSimple);
+				Assert.Equal("b > 'x'", updated.FormatDescription());
+				Assert.Equal("b > 'x'", ((PopupContainerControl)rule.Parent).OwnerEdit.Text);
+
+				Field<TreeList>(rule, "conditionList").FocusedNode = Node(Field<TreeList>(rule, "conditionList"), "<=");
+				Field<TextEdit>(rule, "textEdit1").Text = "10";
+				rule.UpdateFormat(updated);
+				Assert.Equal("b<=10", updated.FormatEvaluator);
+
+				rule.LoadFormat(new SmartGridFormat { IsSimple = false, CustomRule = "a > b" }, new[] { "a", "b" });
+				Assert.Equal(1, Field<RadioGroup>(rule, "radioGroup1").SelectedIndex);
+				Field<MemoEdit>(rule, "textEdit2").Text = "a < b";
+				rule.UpdateFormat(updated);
+				Assert.False(updated.IsSimple);
+				Assert.Equal("a < b", updated.FormatEvaluator);
+			});
+		}
+	}
+}
