@@ -27,16 +27,6 @@ namespace Tests
 			host.Use(host.A, host.B);
 		}
 
-		private void WaitFor(Func<bool> condition)
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!host.OnUi(condition))
-			{
-				Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "timed out");
-				Thread.Sleep(50);
-			}
-		}
-
 		private Document Open(SmartGridModel model)
 		{
 			Document document = host.OnUi(() =>
@@ -44,7 +34,7 @@ namespace Tests
 				SmartGridControl.CreateDocument(model);
 				return host.Form.Active;
 			});
-			WaitFor(() => Grid(document).MainView.RowCount > 0);
+			host.WaitFor(() => Grid(document).MainView.RowCount > 0);
 			return document;
 		}
 
@@ -79,7 +69,7 @@ namespace Tests
 
 			Document opened = host.OnUi(() => (Document)Torritix.Toad.Interface.PluginInterface.Implementation.CreateDocumentControl(typeof(SmartGridControl)));
 			host.OnUi(() => { opened.ShowDocument(); opened.Invoke("Open", file); });
-			WaitFor(() => Grid(opened).MainView.RowCount == 10);
+			host.WaitFor(() => Grid(opened).MainView.RowCount == 10);
 		}
 
 		[Fact]
@@ -101,7 +91,7 @@ namespace Tests
 			SmartGridControl control = (SmartGridControl)document.ClientControl;
 			object first = host.OnUi(() => Grid(document).DataSource);
 			host.OnUi(() => control.RunAutorefresh(1));
-			WaitFor(() => Grid(document).DataSource != first && Grid(document).MainView.RowCount == 10);
+			host.WaitFor(() => Grid(document).DataSource != first && Grid(document).MainView.RowCount == 10);
 			host.OnUi(() => control.RunAutorefresh(1));
 			Assert.False(control.autoRefreshEnable);
 		}

@@ -37,16 +37,6 @@ namespace Tests
 			form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
 		}
 
-		private void WaitFor(Func<bool> condition)
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!host.OnUi(condition))
-			{
-				Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "timed out");
-				Thread.Sleep(50);
-			}
-		}
-
 		private static TreeListNode Node(TreeList list, string text)
 		{
 			Func<TreeListNodes, TreeListNode> find = null;
@@ -68,7 +58,7 @@ namespace Tests
 				return wizard;
 			});
 			TreeList schemas = Field<TreeList>(form, "schemaList");
-			WaitFor(() => schemas.Nodes.Count == 3);
+			host.WaitFor(() => schemas.Nodes.Count == 3);
 			host.OnUi(() =>
 			{
 				Assert.Equal(new[] { "public" }, form.GetModel().Connections[0].Schemas);
@@ -166,7 +156,7 @@ namespace Tests
 				return dialog;
 			});
 			CheckedComboBoxEdit grouping = Field<CheckedComboBoxEdit>(form, "groupingCheckEdit"), hide = Field<CheckedComboBoxEdit>(form, "showColBoxEdit");
-			WaitFor(() => grouping.Enabled && hide.Enabled);
+			host.WaitFor(() => grouping.Enabled && hide.Enabled);
 			host.OnUi(() =>
 			{
 				Assert.Equal(new[] { "kind", "name", "id" }, grouping.Properties.Items.Select(i => i.Value));

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
 using Host;
@@ -54,6 +55,17 @@ namespace Tests
 		public void OnUi(Action action)
 		{
 			Form.Invoke(action);
+		}
+
+		/// <summary>Polls a condition on the UI thread until it holds, for at most 20 seconds.</summary>
+		public void WaitFor(Func<bool> condition)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!OnUi(condition))
+			{
+				Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "timed out");
+				Thread.Sleep(50);
+			}
 		}
 
 		private static PgConnection Database(string name, string tag, string folder)
