@@ -147,6 +147,8 @@ namespace Torritix.Toad.SmartGrid
         public void Start()
         {
             bool started = false;
+            // Made before any work starts, so a run that completes before WaitForCompletion is called still sets it.
+            waitEvent = new ManualResetEvent(false);
 
             lock (threadContexts)
             {
@@ -237,7 +239,6 @@ namespace Torritix.Toad.SmartGrid
         /// </summary>
         public void WaitForCompletion()
         {
-            waitEvent = new ManualResetEvent(false);
             waitEvent.WaitOne();
             while (threadContexts.Count > 0)
             {
