@@ -182,6 +182,33 @@ namespace Tests
 			});
 		}
 
+		[Fact]
+		public void NewQueryPreviewsOnRefresh()
+		{
+			SmartGridQueryForm form = host.OnUi(() =>
+			{
+				SmartGridQueryForm dialog = new SmartGridQueryForm(host.A, "beta", new SmartGridQuery());
+				dialog.SetName(3);
+				dialog.Show();
+				return dialog;
+			});
+			SimpleButton refresh = Field<SimpleButton>(form, "generatePreview");
+			CheckedComboBoxEdit hide = Field<CheckedComboBoxEdit>(form, "showColBoxEdit");
+			host.WaitFor(() => refresh.Enabled);
+			host.OnUi(() =>
+			{
+				form.SetSql("select name from items");
+				refresh.PerformClick();
+			});
+			host.WaitFor(() => hide.Enabled);
+			host.OnUi(() =>
+			{
+				Assert.Equal(new object[] { "name" }, hide.Properties.Items.Select(i => i.Value));
+				Assert.Equal("NewQuery3", form.GetQuery().Name);
+				form.Close();
+			});
+		}
+
 		private static FormattingRule Rule()
 		{
 			FormattingRule rule = new FormattingRule();

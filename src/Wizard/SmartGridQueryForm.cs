@@ -673,6 +673,12 @@ namespace Torritix.Toad.SmartGrid.Wizard
 
 			if (!string.IsNullOrEmpty(sqlEditor.Text))
 				GeneratePreview();
+			else
+			{
+				// Nothing to preview yet: the connection is ready, so Refresh may be used.
+				progressPanel.Visible = false;
+				generatePreview.Enabled = true;
+			}
 		}
 
 		private void EngineOnCompleted(object sender, EventArgs eventArgs)
