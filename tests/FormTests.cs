@@ -209,6 +209,22 @@ namespace Tests
 			});
 		}
 
+		[Fact]
+		public void LayoutToggleMovesPreviewBetweenRightAndBottom()
+		{
+			host.OnUi(() =>
+			{
+				SmartGridQueryForm form = new SmartGridQueryForm(host.A, "alpha", new SmartGridQuery());
+				form.Show();
+				Control sql = Field<Control>(form, "panelSQL"), formatting = Field<Control>(form, "panelFormatting"), preview = Field<Control>(form, "panelPreview");
+				Call(form, "simpleButton1_Click", null, EventArgs.Empty);
+				Assert.True(formatting.Left >= sql.Right && preview.Left >= sql.Right && preview.Top >= formatting.Bottom);
+				Call(form, "simpleButton1_Click", null, EventArgs.Empty);
+				Assert.True(formatting.Left >= sql.Right && preview.Top >= sql.Bottom && preview.Left <= sql.Left);
+				form.Close();
+			});
+		}
+
 		private static FormattingRule Rule()
 		{
 			FormattingRule rule = new FormattingRule();
