@@ -24,7 +24,6 @@ namespace Tests
 		public DocumentTests(HostFixture host)
 		{
 			this.host = host;
-			host.Use(host.A, host.B);
 		}
 
 		private Document Open(SmartGridModel model)

@@ -21,7 +21,6 @@ namespace Tests
 		public EngineTests(HostFixture host)
 		{
 			this.host = host;
-			host.Use(host.A, host.B);
 		}
 
 		public static SmartGridQuery Query(string name, string sql)

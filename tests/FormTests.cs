@@ -24,7 +24,6 @@ namespace Tests
 		public FormTests(HostFixture host)
 		{
 			this.host = host;
-			host.Use(host.A, host.B);
 		}
 
 		private static T Field<T>(object form, string name)

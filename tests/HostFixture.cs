@@ -39,12 +39,7 @@ namespace Tests
 			}
 			A = Database("sgtest_a", "1", "first");
 			B = Database("sgtest_b", "2", "second");
-			Use(A, B);
-		}
-
-		public void Use(params IToadConnection[] connections)
-		{
-			PluginInterface.Implementation = new HostImplementation(Form, connections);
+			PluginInterface.Implementation = new HostImplementation(Form, new IToadConnection[] { A, B });
 		}
 
 		public T OnUi<T>(Func<T> action)

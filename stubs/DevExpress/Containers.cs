@@ -261,18 +261,6 @@ namespace DevExpress.XtraWizard
 		public string DescriptionText { get; set; }
 	}
 
-	public class WizardPageChangingEventArgs : CancelEventArgs
-	{
-		public WizardPageChangingEventArgs(BaseWizardPage prevPage, BaseWizardPage page)
-		{
-			PrevPage = prevPage;
-			Page = page;
-		}
-		public BaseWizardPage PrevPage { get; }
-		public BaseWizardPage Page { get; }
-	}
-	public delegate void WizardPageChangingEventHandler(object sender, WizardPageChangingEventArgs e);
-
 	public class WizardPageChangedEventArgs : EventArgs
 	{
 		public WizardPageChangedEventArgs(BaseWizardPage prevPage, BaseWizardPage page)
@@ -284,6 +272,13 @@ namespace DevExpress.XtraWizard
 		public BaseWizardPage Page { get; }
 	}
 	public delegate void WizardPageChangedEventHandler(object sender, WizardPageChangedEventArgs e);
+
+	public class WizardPageChangingEventArgs : WizardPageChangedEventArgs
+	{
+		public WizardPageChangingEventArgs(BaseWizardPage prevPage, BaseWizardPage page) : base(prevPage, page) { }
+		public bool Cancel { get; set; }
+	}
+	public delegate void WizardPageChangingEventHandler(object sender, WizardPageChangingEventArgs e);
 
 	public class WizardButtonClickEventArgs : EventArgs
 	{
