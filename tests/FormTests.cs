@@ -91,6 +91,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void MoverReordersTheQueriesOfTheModel()
+		{
+			host.OnUi(() =>
+			{
+				SmartGridModel model = EngineTests.Model(EngineTests.Query("one", "select 1"), EngineTests.Query("two", "select 2"));
+				using (SmartGridWizardForm form = new SmartGridWizardForm(model))
+				{
+					form.SetStartPage(2);
+					form.Show();
+					TreeList queries = Field<TreeList>(form, "queryList");
+					queries.FocusedNode = queries.Nodes[1];
+					((Button)Field<TreeListMover>(form, "listMover").Controls[0]).PerformClick();
+					Assert.Equal(new[] { "two", "one" }, form.GetModel().Queries.Select(q => q.Name));
+				}
+			});
+		}
+
+		[Fact]
 		public void FiltersHideServersAndSchemasAndHeaderBoxSelectsTheRest()
 		{
 			SmartGridWizardForm form = WizardWithSchemas();
