@@ -293,8 +293,8 @@ namespace DevExpress.XtraWizard
 	{
 		public void BeginInit() { }
 		public void EndInit() { }
-		private readonly Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
-		private readonly Label title = new Label { Dock = DockStyle.Top, Height = 44, Font = new Font(Control.DefaultFont.FontFamily, 12f), Padding = new Padding(8, 4, 0, 0) };
+		private readonly Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 56 };
+		private readonly Label title = new Label { Dock = DockStyle.Top, Height = 90, Font = new Font(Control.DefaultFont.FontFamily, 12f), Padding = new Padding(8, 4, 0, 0) };
 		private readonly Button help = new Button { Text = "Help", Left = 8 };
 		private readonly Button back = new Button { Text = "< Back" };
 		private readonly Button next = new Button { Text = "Next >" };
@@ -372,7 +372,9 @@ namespace DevExpress.XtraWizard
 			}
 			BaseWizardPage shown = SelectedPage;
 			if (shown == null) return;
-			shown.Dock = DockStyle.Fill;
+			// Pages keep the margins they were designed with: 30 at the sides, 8 above and below.
+			shown.Bounds = new Rectangle(30, title.Height + 8, Width - 60, Height - title.Height - buttons.Height - 16);
+			shown.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			shown.BringToFront();
 			WizardPage inner = shown as WizardPage;
 			title.Text = shown.Text + (inner != null && !string.IsNullOrEmpty(inner.DescriptionText) ? Environment.NewLine + "    " + inner.DescriptionText : "");

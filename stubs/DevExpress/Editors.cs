@@ -182,7 +182,8 @@ namespace DevExpress.XtraEditors
 				EditorButton pressed = button;
 				button.Control = new Button
 				{
-					Dock = DockStyle.Right, Width = 18, Cursor = Cursors.Default, Image = button.Image, Visible = button.Visible,
+					Dock = DockStyle.Right, Width = 20, Cursor = Cursors.Default, Image = button.Image, Visible = button.Visible,
+					FlatStyle = FlatStyle.Flat, BackColor = SystemColors.Control, Padding = Padding.Empty, Font = new Font(Control.DefaultFont.FontFamily, 6.5f),
 					Text = button.Image != null ? "" : button.Kind == ButtonPredefines.Delete ? "x" : "...",
 				};
 				button.Control.Click += delegate { OnButtonClick(pressed); };
