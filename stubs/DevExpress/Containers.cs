@@ -484,7 +484,7 @@ namespace DevExpress.XtraReports.UI
 		public object DataSource { get; set; }
 
 		/// <summary>Draws the page that starts at row first and returns the row after it.</summary>
-		public int DrawPage(Graphics g, Rectangle page, int first)
+		private int DrawPage(Graphics g, Rectangle page, int first)
 		{
 			DataTable table = (DataTable)DataSource;
 			Font font = Control.DefaultFont;
@@ -544,7 +544,7 @@ namespace DevExpress.XtraReports.UI
 			}
 		}
 
-		public void Print()
+		private void Print()
 		{
 			int row = 0;
 			using (PrintDocument document = new PrintDocument { DocumentName = DisplayName })

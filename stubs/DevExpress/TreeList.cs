@@ -105,7 +105,6 @@ namespace DevExpress.XtraTreeList.Nodes
 		public int Count { get { return list.Count; } }
 		public TreeListNode this[int index] { get { return list[index]; } }
 		public int IndexOf(TreeListNode node) { return list.IndexOf(node); }
-		public TreeListNode FirstNode { get { return list.Count > 0 ? list[0] : null; } }
 
 		public void Remove(TreeListNode node) { treeList.DeleteNode(node); }
 

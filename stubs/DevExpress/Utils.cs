@@ -76,7 +76,7 @@ namespace DevExpress.Utils
 	}
 
 	/// <summary>Text with tags such as &lt;b&gt; removed, for labels that allow HTML.</summary>
-	public static class HtmlText
+	internal static class HtmlText
 	{
 		public static string Strip(string text) { return text == null ? null : Regex.Replace(text, "<[^>]+>", ""); }
 	}
@@ -147,7 +147,7 @@ namespace DevExpress.Utils
 			control.MouseLeave += delegate { toolTip.Hide(control); shown.Remove(control); };
 		}
 
-		public void Query(Control control, Point position)
+		private void Query(Control control, Point position)
 		{
 			ToolTipControllerGetActiveObjectInfoEventArgs args = new ToolTipControllerGetActiveObjectInfoEventArgs(control, position);
 			GetActiveObjectInfo?.Invoke(this, args);
