@@ -98,7 +98,7 @@ namespace DevExpress.XtraEditors
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			string text = AllowHtmlString ? HtmlText.Strip(Text) : Text;
+			string text = AllowHtmlString ? ControlHelper.Strip(Text) : Text;
 			TextRenderer.DrawText(e.Graphics, text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.WordBreak | TextFormatFlags.Left);
 		}
 	}

@@ -626,9 +626,7 @@ namespace DevExpress.XtraGrid
 		protected override void OnMouseWheel(MouseEventArgs e)
 		{
 			base.OnMouseWheel(e);
-			if (!vScroll.Visible) return;
-			vScroll.Value = Math.Max(0, Math.Min(vScroll.Maximum - vScroll.LargeChange + 1, vScroll.Value - Math.Sign(e.Delta) * 3));
-			Invalidate();
+			if (ControlHelper.Wheel(vScroll, e.Delta)) Invalidate();
 		}
 
 		protected override void OnDoubleClick(EventArgs e)

@@ -758,9 +758,7 @@ namespace DevExpress.XtraTreeList
 		protected override void OnMouseWheel(MouseEventArgs e)
 		{
 			base.OnMouseWheel(e);
-			if (!scroll.Visible) return;
-			scroll.Value = Math.Max(0, Math.Min(scroll.Maximum - scroll.LargeChange + 1, scroll.Value - Math.Sign(e.Delta) * 3));
-			Invalidate();
+			if (ControlHelper.Wheel(scroll, e.Delta)) Invalidate();
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e)

@@ -75,10 +75,19 @@ namespace DevExpress.Utils
 	{
 	}
 
-	/// <summary>Text with tags such as &lt;b&gt; removed, for labels that allow HTML.</summary>
-	internal static class HtmlText
+	/// <summary>Helpers the stand-in controls share.</summary>
+	internal static class ControlHelper
 	{
+		/// <summary>Text with tags such as &lt;b&gt; removed, for labels that allow HTML.</summary>
 		public static string Strip(string text) { return text == null ? null : Regex.Replace(text, "<[^>]+>", ""); }
+
+		/// <summary>Scrolls a visible scroll bar three lines per wheel notch; false when it is hidden.</summary>
+		public static bool Wheel(ScrollBar bar, int delta)
+		{
+			if (!bar.Visible) return false;
+			bar.Value = Math.Max(0, Math.Min(bar.Maximum - bar.LargeChange + 1, bar.Value - Math.Sign(delta) * 3));
+			return true;
+		}
 	}
 
 	public class ToolTipControlInfo
@@ -173,7 +182,7 @@ namespace DevExpress.Utils
 		{
 			List<string> lines = new List<string>();
 			foreach (BaseToolTipItem item in args.SuperTip.Items)
-				lines.Add(item is ToolTipSeparatorItem ? "" : HtmlText.Strip(item.Text));
+				lines.Add(item is ToolTipSeparatorItem ? "" : ControlHelper.Strip(item.Text));
 			ShowHint(string.Join(Environment.NewLine, lines), Control.MousePosition);
 		}
 
