@@ -39,11 +39,18 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public new BorderStyles BorderStyle { get; set; }
 
-		/// <summary>In a flow of panels each keeps its own height (Mono's flow layout stretches anchored ones to nothing).</summary>
+		/// <summary>In a flow of panels each keeps its own height (Mono's flow layout stretches anchored ones to nothing),
+		/// whether it is anchored before or after it joins the flow.</summary>
 		protected override void OnParentChanged(EventArgs e)
 		{
 			base.OnParentChanged(e);
-			if (Parent is FlowLayoutPanel) Anchor = AnchorStyles.Top | AnchorStyles.Left;
+			Anchor = base.Anchor;
+		}
+
+		public override AnchorStyles Anchor
+		{
+			get { return base.Anchor; }
+			set { base.Anchor = Parent is FlowLayoutPanel ? AnchorStyles.Top | AnchorStyles.Left : value; }
 		}
 	}
 
@@ -83,9 +90,12 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	/// <summary>A label that wraps its text; with HTML allowed, tags are dropped, not shown.</summary>
+	/// <summary>A label that sizes itself to its text unless its AutoSizeMode says otherwise, and wraps it;
+	/// with HTML allowed, tags are dropped, not shown.</summary>
 	public class LabelControl : Label
 	{
+		public LabelControl() { AutoSize = true; }
+
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public bool AllowHtmlString { get; set; }
 		public object StyleController { get; set; }
