@@ -9,6 +9,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using Host;
+using Torritix.Toad.Interface;
 using Torritix.Toad.SmartGrid.Model;
 using Torritix.Toad.SmartGrid.Wizard;
 using Xunit;
@@ -86,6 +88,25 @@ namespace Tests
 				model = form.GetModel();
 				Assert.True(model.IsFullyQualified);
 				Assert.Equal(new[] { "public" }, model.Connections.Single().Schemas);
+				form.Close();
+			});
+		}
+
+		[Fact]
+		public void FullyQualifiedModeResetsTopLevelConnectionsToTheirDefaultSchema()
+		{
+			// One connection: the whole group path is the common prefix, so the connection is a top-level node.
+			IPluginImplementation both = PluginInterface.Implementation;
+			PluginInterface.Implementation = new HostImplementation(host.Form, new IToadConnection[] { host.A });
+			SmartGridWizardForm form;
+			try { form = WizardWithSchemas(); }
+			finally { PluginInterface.Implementation = both; }
+			host.OnUi(() =>
+			{
+				Assert.Equal("sgtest_a", Field<TreeList>(form, "serverList").Nodes.Single().GetValue(0));
+				Assert.Equal(new[] { "alpha", "beta" }, form.GetModel().Connections[0].Schemas);
+				Field<RadioGroup>(form, "rgPickSchemas").SelectedIndex = 0;
+				Assert.Equal(new[] { "public" }, form.GetModel().Connections.Single().Schemas);
 				form.Close();
 			});
 		}

@@ -724,32 +724,36 @@ namespace Torritix.Toad.SmartGrid.Wizard
                     this.serverSplitContainer.SplitterPosition = 193;
                 } else
                 {
-                    // In fully-qualified mode, each checked connection in the first group level is
-                    // reset to just its default schema. Deeper nodes are not visited.
+                    // In fully-qualified mode, each checked connection, at any depth, is reset to
+                    // just its default schema.
                     this.schemaList.Visible = false;
                     this.schemaFilterEdit.Visible = false;
                     this.serverSplitContainer.SplitterPosition = 350;
                     // Restore it to he database
                     foreach (TreeListNode parent in serverList.Nodes)
                     {
-                        foreach (TreeListNode node in parent.Nodes)
-                        {                            
-                            if (node.Checked)
-                            {
-                                this.serverList.FocusedNode = node;
-                                currentSmartConnection = (SmartGridConnection)node[this.serverSchemaColumn];
-                                IToadConnection connection = this.serverList.FocusedNode.Tag as IToadConnection;
-                                if (connection != null && currentSmartConnection != null)
-                                {
-                                    currentSmartConnection.Schemas = new string[] { connection.DefaultSchema };
-                                }
-                                this.serverList.RefreshNode(node);
-                            }
-                        }
+                        ResetToDefaultSchema(parent);
                     }
                 }
             }
 
+        }
+
+        private void ResetToDefaultSchema(TreeListNode node)
+        {
+            if (node.Checked)
+            {
+                this.serverList.FocusedNode = node;
+                currentSmartConnection = (SmartGridConnection)node[this.serverSchemaColumn];
+                IToadConnection connection = this.serverList.FocusedNode.Tag as IToadConnection;
+                if (connection != null && currentSmartConnection != null)
+                {
+                    currentSmartConnection.Schemas = new string[] { connection.DefaultSchema };
+                }
+                this.serverList.RefreshNode(node);
+            }
+            foreach (TreeListNode child in node.Nodes)
+                ResetToDefaultSchema(child);
         }
 
         protected void DrawCheckBox(Graphics g, RepositoryItemCheckEdit edit, Rectangle r, bool Checked)
