@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using Torritix.Toad.SmartGrid.Evaluator;
 using Xunit;
 
@@ -25,6 +27,14 @@ namespace Tests
 			Assert.Equal(true, Eval("x = 5", 5));
 			Assert.Equal(true, Eval("1 < 2 AND 'b' >= 'a' or 1 = 2"));
 			Assert.Equal(true, Eval("!(1 = 2)"));
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal(2.5, Eval("1.5 + 1"));
+				Assert.Equal(3.0, Eval("x * 2", 1.5m));
+			}
+			finally { Thread.CurrentThread.CurrentCulture = culture; }
 		}
 
 		[Fact]
@@ -45,6 +55,7 @@ namespace Tests
 			Assert.Equal(false, Eval("x = 1"));
 			Assert.Equal(false, Eval("x <> 1"));
 			Assert.Equal(true, Eval("x = x"));
+			Assert.Equal(true, Eval("x = x", DBNull.Value));
 			Assert.Null(Eval("x + 1"));
 			Assert.Equal(false, Eval("x AND 1 = 1"));
 		}
@@ -87,6 +98,11 @@ namespace Tests
 			Assert.Equal(TokenType.Number, token.Type);
 			Assert.Equal("1.5e3", token.Value);
 			Assert.Null(tokenizer.NextToken());
+
+			tokenizer = new DefaultTokenizer("2e [a b]") { SqlIdentifiers = true };
+			Assert.Equal("2", tokenizer.NextToken().Value);
+			Assert.Equal("e", tokenizer.NextToken().Value);
+			Assert.Equal("a b", tokenizer.NextToken().Value);
 		}
 	}
 }

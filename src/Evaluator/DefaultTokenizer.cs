@@ -180,8 +180,9 @@ namespace Torritix.Toad.SmartGrid.Evaluator
 					value.Append(input[pos]);
 					IncreasePos(1);
 				}
-				// Without exponent digits, the position returns to before the "e".
+				// Without exponent digits, the position and the value return to before the "e".
 				if (!f) {
+					value.Length -= pos - s;
 					pos = s; // without number, we failed
 				}
 			}
@@ -215,6 +216,7 @@ namespace Torritix.Toad.SmartGrid.Evaluator
 
 			// SQLServer encodes identifier with rect brackets
 			if (SqlIdentifiers && ch == '[') {
+				IncreasePos(1);
 				return IdentifierToken(']');
 			}
 			switch (ch) {

@@ -33,7 +33,7 @@ object[] values);
         {
             IComparable v1 = GetComparable(val1);
             IComparable v2 = GetComparable(val2);
-            if (val1 == null && val2 == null) {
+            if (v1 == null && v2 == null) {
                 return true;
             }
             if (v1 == null || v2 == null) {
@@ -464,8 +464,8 @@ catch (NullReferenceException) {
         }
 
         /// <summary>
-        /// Doubles pass through unchanged. Anything else is parsed from its ToString form using the
-        /// current culture.
+        /// Doubles pass through unchanged. Anything else is parsed from its text in the invariant
+        /// culture, so "1.5" reads the same on every system.
         /// </summary>
         public static bool TryParseNumber(object val, out double ret)
         {
@@ -480,7 +480,8 @@ catch (NullReferenceException) {
                 }
                 // A null value makes ToString throw NullReferenceException, which is not caught
                 // here. Callers rely on that.
-                return Double.TryParse(val.ToString(), out ret);
+                IFormattable formattable = val as IFormattable;
+                return Double.TryParse(formattable != null ? formattable.ToString(null, CultureInfo.InvariantCulture) : val.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out ret);
             }
 catch (ArgumentNullException) {
             }
