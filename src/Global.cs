@@ -113,7 +113,7 @@ namespace Torritix.Toad.SmartGrid {
                     if ((propInfo = val.GetType().GetProperty("Value")) != null) {
                         try {
                             val = propInfo.GetValue(val, null);
-                            if (val.GetType().Namespace != "System" && val.GetType() != type) {
+                            if (val != null && val.GetType().Namespace != "System" && val.GetType() != type) {
                                 return Global.ConvertToSystemObject(val);
                             }
                         }

@@ -171,6 +171,7 @@ namespace Torritix.Toad.SmartGrid {
                     using (Graphics g = Graphics.FromImage(bitmap)) {
                         g.DrawImageUnscaled(img, 0, 0);
                     }
+                    img.Dispose();
                     img = bitmap;
                 }
 

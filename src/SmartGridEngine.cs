@@ -234,23 +234,25 @@ namespace Torritix.Toad.SmartGrid
 
         /// <summary>
         /// Blocks until the completed event sets waitEvent, then waits for the remaining workers.
-        /// On the UI thread it pumps messages so BeginInvoke callbacks such as CreateGridBands can
-        /// still run.
+        /// On the UI thread it pumps messages while it waits, so BeginInvoke callbacks such as
+        /// CreateGridBands and OnCompleted can still run.
         /// </summary>
         public void WaitForCompletion()
         {
-            waitEvent.WaitOne();
+            while (!waitEvent.WaitOne(PluginInterface.Implementation.InvokeRequired ? Timeout.Infinite : 20))
+            {
+                Application.DoEvents();
+            }
             while (threadContexts.Count > 0)
             {
                 if (PluginInterface.Implementation.InvokeRequired)
                 {
-                    // Monitor.Wait needs the caller to hold the lock on threadContexts; this loop
-                    // is entered without taking it.
-                    Monitor.Wait(threadContexts);
+                    // Monitor.Wait needs the caller to hold the lock on threadContexts.
+                    lock (threadContexts) Monitor.Wait(threadContexts);
                 }
                 else
                 {
-                    Monitor.Wait(threadContexts, 20);
+                    lock (threadContexts) Monitor.Wait(threadContexts, 20);
                     Application.DoEvents();
                 }
             }
@@ -327,7 +329,7 @@ namespace Torritix.Toad.SmartGrid
                 // otherwise the first finished connection is used.
                 gridControl.ExportConnection = null;
             }
-            else if (completedContexts != null && completedContexts.Count > 0)
+            else if (gridControl != null && completedContexts != null && completedContexts.Count > 0)
             {
                 gridControl.ExportConnection = completedContexts[0].Connection;
             }
@@ -441,8 +443,8 @@ namespace Torritix.Toad.SmartGrid
                 {
                     // Steps per connection: 1 for connecting, and for each schema 1 for the switch
                     // plus 1 per query. With 3 queries and 2 schemas that is 1 + 4 * 2 = 9.
-                    process.TotalSteps += 1 + (1 + context.Model.Queries.Length) * context.GridConnection.Schemas.Length;
-                    process.FinishedSteps += 1;
+                    lock (threadContexts) process.TotalSteps += 1 + (1 + context.Model.Queries.Length) * context.GridConnection.Schemas.Length;
+                    lock (threadContexts) process.FinishedSteps += 1;
                     foreach (string schema in context.GridConnection.Schemas)
                     {
                         if (cancelled)
@@ -461,7 +463,7 @@ namespace Torritix.Toad.SmartGrid
                         {
                             OnLog(SmartGridSeverity.Info, Global.GetString(typeof(SmartGridEngine), "Changing {0} to {1}", context.Connection.Name, schema));
                             context.Connection.ChangeSchema(connection, schema);
-                            process.FinishedSteps += 1;
+                            lock (threadContexts) process.FinishedSteps += 1;
 
                             foreach (SmartGridQuery query in context.Model.Queries)
                             {
@@ -548,7 +550,7 @@ namespace Torritix.Toad.SmartGrid
                                 {
                                     context.Errors.Add(new SmartGridError() { Connection = context.GridConnection, Severity = SmartGridSeverity.Error, Message = Global.GetString(typeof(SmartGridEngine), "Failed to produce any data"), Query = query, Schema = schema });
                                 }
-                                process.FinishedSteps += 1;
+                                lock (threadContexts) process.FinishedSteps += 1;
                             }
                             // Called after each schema so the grid can be laid out as soon as one
                             // schema has usable grouped data, without waiting for the other
@@ -559,7 +561,7 @@ namespace Torritix.Toad.SmartGrid
                         {
                             // Skips the steps this schema would have used, so progress still
                             // reaches its total.
-                            process.FinishedSteps += 1 + model.Queries.Length;
+                            lock (threadContexts) process.FinishedSteps += 1 + model.Queries.Length;
                             string message = Global.GetString(typeof(SmartGridEngine), "Failed to change to schema {0}: {1}", schema, ex.InnerException != null ? ex.InnerException.Message : ex.Message);
                             context.Errors.Add(new SmartGridError() { Connection = context.GridConnection, Severity = SmartGridSeverity.Fatal, Message = message, Schema = schema });
                             OnLog(SmartGridSeverity.Error, message);
@@ -1719,7 +1721,7 @@ namespace Torritix.Toad.SmartGrid
                 }
             }
             // Reached when no keyword, positional name, value column or grouping column matches;
-            // EvaluateFormat does not catch this exception type, so it leaves through the caller.
+            // Evaluate wraps it in an EvaluationException, so EvaluateFormat disables the format.
             throw new InvalidExpressionException(Global.GetString(typeof(SmartGridEngine), "No column named {0}", identifier));
         }
 
@@ -1745,15 +1747,18 @@ namespace Torritix.Toad.SmartGrid
                     }
                 }
             }
-            // Read outside the lock, so another thread may set the flag just after this check;
-            // pending results are then flushed by ProcessConnection.
-            if (schemaCompleted)
+            // Rows go into the shared total table under the lock, as in ProcessConnection. When
+            // another thread sets the flag after this check, ProcessConnection flushes them.
+            lock (threadContexts)
             {
-                foreach (KeyValuePair<string, Dictionary<SmartGridQuery, FastTable>> pair in context.UnprocessedResults)
+                if (schemaCompleted)
                 {
-                    ProcessResult(context, pair.Key, pair.Value);
+                    foreach (KeyValuePair<string, Dictionary<SmartGridQuery, FastTable>> pair in context.UnprocessedResults)
+                    {
+                        ProcessResult(context, pair.Key, pair.Value);
+                    }
+                    context.UnprocessedResults.Clear();
                 }
-                context.UnprocessedResults.Clear();
             }
         }
 
@@ -1764,23 +1769,25 @@ namespace Torritix.Toad.SmartGrid
         }
 
         /// <summary>
-        /// Cancels the workers, drops event subscribers and detaches grid handlers. Also called
-        /// from the finalizer, where the grid objects may already be finalized.
+        /// Cancels the workers, drops event subscribers and detaches grid handlers. From the
+        /// finalizer only the workers are cancelled, since the grid objects may already be
+        /// finalized and belong to the UI thread.
         /// </summary>
         private void Dispose(bool dispose)
         {
             Cancel();
             Completed = null;
             SchemaReady = null;
-            if (gridView != null)
+            if (dispose && gridView != null)
             {
                 gridView.RowCellStyle -= GridViewOnRowCellStyle;
                 gridView.CustomDrawCell -= GridViewOnCustomDrawCell;
                 gridView.GroupLevelStyle -= GridViewOnGroupLevelStyle;
+                gridView.CustomColumnDisplayText -= GridViewOnCustomColumnDisplayText;
                 gridView = null;
             }
             gridControl = null;
-            if (toolTipController != null)
+            if (dispose && toolTipController != null)
             {
                 toolTipController.Dispose();
                 toolTipController = null;

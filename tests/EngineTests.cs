@@ -153,8 +153,13 @@ namespace Tests
 		[Fact]
 		public void StartLogsEachConnectionAndSchemaAndWaitReturns()
 		{
+			// As a calling program with no grid does it: made, started and waited for on the UI thread.
 			ConcurrentQueue<string> log = new ConcurrentQueue<string>();
-			SmartGridEngine engine = Run(Model(Query("names", "select name from items")), e => e.Log += (sender, args) => log.Enqueue(args.Message));
+			SmartGridEngine engine = host.OnUi(() => new SmartGridEngine(Model(Query("names", "select name from items")), null));
+			engine.Log += (sender, args) => log.Enqueue(args.Message);
+			IAsyncResult run = host.Form.BeginInvoke(new Action(() => { engine.Start(); engine.WaitForCompletion(); }));
+			Assert.True(run.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(20)), "WaitForCompletion did not return");
+			host.Form.EndInvoke(run);
 			Assert.False(engine.Processing);
 			foreach (string connection in new[] { "sgtest_a", "sgtest_b" })
 			{
@@ -169,13 +174,27 @@ namespace Tests
 		{
 			SmartGridFormat logical = new SmartGridFormat { CellsColumns = new[] { "name" }, Condition = "=", Value = "'apple'" };
 			SmartGridFormat arithmetic = new SmartGridFormat { IsSimple = false, CustomRule = "1 + 1" };
+			SmartGridFormat missing = new SmartGridFormat { IsSimple = false, CustomRule = "nosuch = 1" };
 			SmartGridQuery query = Query("names", "select name from items");
-			query.Formats = new[] { logical, arithmetic };
+			query.Formats = new[] { logical, arithmetic, missing };
 			SmartGridEngine engine = Run(Model(query));
 			Assert.True(engine.ValidateFormat(engine.Model.Queries[0].Formats[0]));
 			SmartGridFormat checkedFormat = engine.Model.Queries[0].Formats[1];
 			Assert.False(engine.ValidateFormat(checkedFormat));
 			Assert.Equal("Formatting rule must be a logical expression", checkedFormat.ErrorMessage);
+			Assert.False(engine.ValidateFormat(engine.Model.Queries[0].Formats[2]));
+			Assert.Contains("No column named nosuch", engine.Model.Queries[0].Formats[2].ErrorMessage);
+		}
+
+		private class NullValue
+		{
+			public object Value { get { return null; } }
+		}
+
+		[Fact]
+		public void ProviderValueHoldingNullBecomesDBNull()
+		{
+			Assert.Same(DBNull.Value, Global.ConvertToSystemObject(new NullValue()));
 		}
 	}
 }

@@ -163,7 +163,7 @@ namespace Torritix.Toad.SmartGrid.Model
 					}
 				}
 				foreach (SmartGridVersion ver in versions) {
-					query = ver.Query;
+					if (query == null) query = ver.Query;
 				}
 			}
 			// Line breaks are dropped and whitespace runs become one space, so the text fits on
