@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -8,7 +9,9 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraWizard;
 using Host;
 using Torritix.Toad.Interface;
 using Torritix.Toad.SmartGrid.Model;
@@ -46,11 +49,11 @@ namespace Tests
 		}
 
 		/// <summary>Opens the wizard on its servers page and checks connection a with schemas alpha and beta.</summary>
-		private SmartGridWizardForm WizardWithSchemas()
+		private SmartGridWizardForm WizardWithSchemas(SmartGridModel model = null)
 		{
 			SmartGridWizardForm form = host.OnUi(() =>
 			{
-				SmartGridWizardForm wizard = new SmartGridWizardForm(null);
+				SmartGridWizardForm wizard = new SmartGridWizardForm(model);
 				wizard.SetStartPage(1);
 				wizard.Show();
 				TreeListNode a = Node(Field<TreeList>(wizard, "serverList"), "sgtest_a");
@@ -95,9 +98,11 @@ namespace Tests
 		[Fact]
 		public void FullyQualifiedModeResetsTopLevelConnectionsToTheirDefaultSchema()
 		{
-			// One connection: the whole group path is the common prefix, so the connection is a top-level node.
+			// One connection with no group path (the API allows null groups), so it is a top-level node.
+			PgConnection ungrouped = new PgConnection("sgtest_a", null, HostFixture.Server + ";Database=sgtest_a");
+			typeof(PgConnection).GetField("<ParentGroups>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ungrouped, null);
 			IPluginImplementation both = PluginInterface.Implementation;
-			PluginInterface.Implementation = new HostImplementation(host.Form, new IToadConnection[] { host.A });
+			PluginInterface.Implementation = new HostImplementation(host.Form, new IToadConnection[] { ungrouped });
 			SmartGridWizardForm form;
 			try { form = WizardWithSchemas(); }
 			finally { PluginInterface.Implementation = both; }
@@ -132,9 +137,10 @@ namespace Tests
 		[Fact]
 		public void FiltersHideServersAndSchemasAndHeaderBoxSelectsTheRest()
 		{
-			SmartGridWizardForm form = WizardWithSchemas();
+			SmartGridWizardForm form = WizardWithSchemas(new SmartGridModel { Connections = new[] { new SmartGridConnection { ConnectionIdentifier = "sgtest_b", Schemas = new[] { "alpha" } } } });
 			host.OnUi(() =>
 			{
+				Action clickHeader = () => typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<TreeList>(form, "schemaList"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 8, 8, 0) });
 				TreeList servers = Field<TreeList>(form, "serverList"), schemas = Field<TreeList>(form, "schemaList");
 				Field<ButtonEdit>(form, "serverFilterEdit").EditValue = "_B";
 				Assert.Equal(new[] { false, true }, servers.Nodes.Select(n => n.Visible));
@@ -143,9 +149,17 @@ namespace Tests
 
 				Field<ButtonEdit>(form, "schemaFilterEdit").EditValue = "li";
 				Assert.Equal(new[] { "public" }, schemas.Nodes.Where(n => n.Visible).Select(n => (string)n.GetValue(0)));
+				clickHeader();
+				clickHeader();
+				Assert.Equal(new[] { "alpha", "beta" }, form.GetModel().Connections[0].Schemas);
 				Field<ButtonEdit>(form, "schemaFilterEdit").EditValue = "";
-				typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(schemas, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 8, 8, 0) });
+				clickHeader();
 				Assert.Equal(new[] { "alpha", "beta", "public" }, form.GetModel().Connections[0].Schemas);
+
+				// Clearing every schema of a leaves b, so Next stays allowed.
+				clickHeader();
+				Assert.Equal("sgtest_b", form.GetModel().Connections.Single().ConnectionIdentifier);
+				Assert.True(Field<WizardPage>(form, "serverPage").AllowNext);
 				form.Close();
 			});
 		}
@@ -167,7 +181,12 @@ namespace Tests
 			check("'it''s' = column", 0, "it's");
 			check("column >= 1 AND column <= 9", 6, "column >= 1 AND column <= 9");
 			check("a = 1", 6, "a = 1");
+			check("-column > 5", 6, "-column > 5");
 			check("", 0, "");
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try { check("column > 2.5", 2, "2.5"); }
+			finally { Thread.CurrentThread.CurrentCulture = culture; }
 			host.OnUi(() => form.Dispose());
 		}
 
@@ -208,6 +227,9 @@ namespace Tests
 				Assert.Equal("select kind, name, id from items order by id", result.Versions[1].Query);
 				Assert.Equal(SmartGridSeverity.Warning, result.Formats.Single().Severity);
 				Assert.Equal(new[] { "name" }, result.Formats[0].FormatColumns);
+				Field<TreeList>(form, "formatList").Nodes[0].SetValue(Field<TreeListColumn>(form, "messageColumn"), "changed");
+				Assert.Equal("changed", form.GetQuery().Formats[0].Message);
+				Assert.Equal("figs", format.Message);
 
 				Assert.Equal(new[] { "name", "id" }, hide.Properties.Items.Select(i => i.Value));
 				hide.Properties.Items[0].CheckState = CheckState.Checked;
@@ -289,6 +311,9 @@ namespace Tests
 				Field<TextEdit>(rule, "textEdit1").Text = "10";
 				rule.UpdateFormat(updated);
 				Assert.Equal("b<=10", updated.FormatEvaluator);
+				Field<TextEdit>(rule, "textEdit1").Text = "1,000";
+				rule.UpdateFormat(updated);
+				Assert.Equal("b<='1,000'", updated.FormatEvaluator);
 
 				rule.LoadFormat(new SmartGridFormat { IsSimple = false, CustomRule = "a > b" }, new[] { "a", "b" });
 				Assert.Equal(1, Field<RadioGroup>(rule, "radioGroup1").SelectedIndex);

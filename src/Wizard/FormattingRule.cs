@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Torritix.Toad.SmartGrid;
@@ -181,8 +182,9 @@ namespace Torritix.Toad.SmartGrid.Wizard
         }
 
         /// <summary>
-        /// Numeric text stays bare and anything else is wrapped in single quotes with embedded
-        /// quotes doubled: "12.5" gives 12.5, "it's" gives 'it''s', and null gives ''.
+        /// Numeric text, read as the evaluator reads numbers (a dot and no group separators),
+        /// stays bare and anything else is wrapped in single quotes with embedded quotes doubled:
+        /// "12.5" gives 12.5, "1,5" gives '1,5', "it's" gives 'it''s', and null gives ''.
         /// </summary>
         public static string Quote(string criteria)
         {
@@ -192,7 +194,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
             }
 
             decimal d;
-            if (decimal.TryParse(criteria, out d))
+            if (decimal.TryParse(criteria, NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d))
             {
                 return criteria;
             }

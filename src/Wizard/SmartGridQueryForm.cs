@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -145,8 +146,9 @@ namespace Torritix.Toad.SmartGrid.Wizard
 				foreach (var format in query.Formats)
 				{
 					// Columns are joined with the editor's separator so the checked combo box
-					// shows them as selected; no columns leave the cell null.
-					var node = formatList.AppendNode(new object[] { format.FormatDescription(), format.FormatColumns == null || format.FormatColumns.Length == 0 ? null : string.Join(repositoryItemColumns.SeparatorChar.ToString(), format.FormatColumns), format.ForegroundColor, format.BackgroundColor, (int)format.Severity, format.Message }, null, format);
+					// shows them as selected; no columns leave the cell null. Like the versions,
+					// each format is kept as a clone, so a cancelled dialog leaves the caller's.
+					var node = formatList.AppendNode(new object[] { format.FormatDescription(), format.FormatColumns == null || format.FormatColumns.Length == 0 ? null : string.Join(repositoryItemColumns.SeparatorChar.ToString(), format.FormatColumns), format.ForegroundColor, format.BackgroundColor, (int)format.Severity, format.Message }, null, format.Clone());
 					if (format.IsValid)
 					{
 						node.StateImageIndex = 1;
@@ -211,12 +213,12 @@ namespace Torritix.Toad.SmartGrid.Wizard
 					bool rev;
 					if (values[0].Equals(CurrentColumnValue))
 					{
-						evaluatedCriteria = FormattingRule.Unquote(values[1].ToString());
+						evaluatedCriteria = FormattingRule.Unquote(Convert.ToString(values[1], CultureInfo.InvariantCulture));
 						rev = false;
 					}
 					else if (values[1].Equals(CurrentColumnValue))
 					{
-						evaluatedCriteria = FormattingRule.Unquote(values[0].ToString());
+						evaluatedCriteria = FormattingRule.Unquote(Convert.ToString(values[0], CultureInfo.InvariantCulture));
 						rev = true;
 					}
 					else
@@ -251,6 +253,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 				// other failure is rethrown.
 				if (e.InnerException is InvalidOperationException)
 				{
+					first = false;
 					evaluatedType = PredefinedOperators.Length;
 					evaluatedCriteria = formatEvaluator;
 				}

@@ -713,12 +713,12 @@ namespace Torritix.Toad.SmartGrid.Wizard
                     myLabel = this.defaultSchemaLabelPl;
                 else
                     myLabel = this.defaultSchemaLabelSg;
-            } else if (plural)
+            } else if (plural && !String.IsNullOrEmpty(myLabel))
             {
                 myLabel = myLabel + "s";
             }
 
-            if (toLowerCase)
+            if (toLowerCase && myLabel != null)
                 myLabel = myLabel.ToLower();
 
             if (!string.IsNullOrEmpty(myLabel))

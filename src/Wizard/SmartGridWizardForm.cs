@@ -153,7 +153,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
                         this.schemaLabel = connection.SchemaLabel;
                     seen.Add(connection.Identifier);
 
-                    string[] parents = connection.ParentGroups;
+                    string[] parents = connection.ParentGroups ?? new string[0];
                     StringBuilder groupKey = new StringBuilder();
                     TreeListNode parentNode = null;
                     Image image = connection.Image;
@@ -416,12 +416,12 @@ namespace Torritix.Toad.SmartGrid.Wizard
             int count = 0;
             foreach (TreeListNode node in tree.Nodes)
             {
-                if (node.Checked)
+                if (node.Checked && node.Visible)
                     count++;
             }
-            // Counts only top-level nodes, which is enough because the schema list is flat. The
-            // count is compared with the visible count, so with a filter active, hidden checked
-            // nodes can make the counts differ. An empty list never counts as all selected.
+            // Counts only top-level nodes, which is enough because the schema list is flat. Only
+            // visible checked nodes count, as the header box acts on the visible ones. An empty
+            // list never counts as all selected.
             return count > 0 && count == tree.VisibleNodesCount;
         }
 
@@ -939,6 +939,11 @@ namespace Torritix.Toad.SmartGrid.Wizard
                     // Results come back through BeginInvoke.
                     new Thread(FetchSchemaList).Start(node);
                 }
+                else
+                {
+                    // A folder has no schemas, so the last server's list is not left to be ticked.
+                    schemaList.ClearNodes();
+                }
             }
         }
 
@@ -977,7 +982,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
             serverList.FocusedNode.Checked = selected.Count > 0;
             serverList.AfterCheckNode += serverList_AfterCheckNode;
             serverList.RefreshNode(serverList.FocusedNode);
-            this.serverPage.AllowNext = HasConnections() && selected.Count > 0;
+            this.serverPage.AllowNext = HasConnections();
 
             // Force repaint of header checkbox
             this.schemaList.InvalidateColumnPanel();
