@@ -33,7 +33,8 @@ namespace Tests
 				SmartGridControl.CreateDocument(model);
 				return host.Form.Active;
 			});
-			host.WaitFor(() => Grid(document).MainView.RowCount > 0);
+			// The run is complete once the grid is sorted by server and schema.
+			host.WaitFor(() => Grid(document).MainView.RowCount > 0 && Grid(document).MainView.SortedColumns.Count > 0);
 			return document;
 		}
 
