@@ -53,7 +53,7 @@ namespace Torritix.Toad.SmartGrid {
             gridControl.GridView.DoubleClick += new EventHandler(GridView_DoubleClick);
             BarButtonItem popupItem = new BarButtonItem();
             popupItem.Caption = "Show Report";
-            popupItem.ItemClick += new ItemClickEventHandler(Item_ItemClick);
+            popupItem.ItemClick += new ItemClickEventHandler(popupItem_ItemClick);
             gridControl.CustomPopupMenu.AddItem(popupItem);	
                 
 			document.Caption = Global.GetString(typeof(SmartGridControl), "Multi DB Query");
@@ -101,7 +101,7 @@ namespace Torritix.Toad.SmartGrid {
 
 
 		#region handling of commandbar items (menu, toolbar)
-		private void Item_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e) {
+		private void popupItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e) {
 			PrintData();
 		}
 		#endregion
@@ -142,8 +142,8 @@ namespace Torritix.Toad.SmartGrid {
 
 		#region data handling
         private void PrintData() {
-            PrintReportDataTable report1 = new PrintReportDataTable(Name, model, gridControl.GridView);
-            report1.ShowPreviewDialog();
+            PrintReportDataTable report = new PrintReportDataTable(Name, model, gridControl.GridView);
+            report.ShowPreviewDialog();
         }
 
 

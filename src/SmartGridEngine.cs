@@ -687,21 +687,21 @@ namespace Torritix.Toad.SmartGrid
             bool empty = true;
             foreach (ThreadContext thread in list)
             {
-                foreach (Dictionary<SmartGridQuery, FastTable> pair in thread.UnprocessedResults.Values)
+                foreach (Dictionary<SmartGridQuery, FastTable> results in thread.UnprocessedResults.Values)
                 {
-                    foreach (KeyValuePair<SmartGridQuery, FastTable> p in pair)
+                    foreach (KeyValuePair<SmartGridQuery, FastTable> pair in results)
                     {
-                        SmartGridQuery query = p.Key;
+                        SmartGridQuery query = pair.Key;
                         List<FastTable> tables;
                         if (!schemaResults.TryGetValue(query, out tables))
                         {
                             schemaResults.Add(query, tables = new List<FastTable>());
                         }
-                        if (p.Value.Columns.Count > 1 && query.Grouping != null && query.Grouping.Length > 0)
+                        if (pair.Value.Columns.Count > 1 && query.Grouping != null && query.Grouping.Length > 0)
                         {
                             empty = false;
                         }
-                        tables.Add(p.Value);
+                        tables.Add(pair.Value);
                     }
                 }
             }
@@ -734,15 +734,15 @@ namespace Torritix.Toad.SmartGrid
             foreach (SmartGridQuery query in context.Model.Queries)
             {
                 int index;
-                FastTable results1;
-                if (queryIndexes.TryGetValue(query, out index) && results.TryGetValue(query, out results1))
+                FastTable queryResult;
+                if (queryIndexes.TryGetValue(query, out index) && results.TryGetValue(query, out queryResult))
                 {
                     ColumnContext columnContext = (ColumnContext)totalResult.Columns[index].ExtendedProperties["columnContext"];
                     if (columnContext != null)
                     {
                         // A result whose column names or types differ from the reference table
                         // cannot be placed in the bands and is reported as an error instead.
-                        if (!MatchingTables(results1, columnContext.ReferenceTable))
+                        if (!MatchingTables(queryResult, columnContext.ReferenceTable))
                         {
                             rowContext.Errors.Add(new SmartGridError()
                                                       {
@@ -756,7 +756,7 @@ namespace Torritix.Toad.SmartGrid
                         else
                         {
                             Dictionary<BandContext, int> repeatingIndex = new Dictionary<BandContext, int>();
-                            foreach (FastRow row in results1.Rows)
+                            foreach (FastRow row in queryResult.Rows)
                             {
                                 object[] items = row.ItemArray;
                                 object[] groupings = new object[columnContext.GroupIndexes.Length];
@@ -899,9 +899,9 @@ namespace Torritix.Toad.SmartGrid
                     foreach (KeyValuePair<BandContext, int> pair in contexts)
                     {
                         context.BandIndexes.Add(pair.Key, totalResult.Columns.Count);
-                        foreach (FastColumn column2 in context.ActualColumns)
+                        foreach (FastColumn actualColumn in context.ActualColumns)
                         {
-                            string name = column2.ColumnName;
+                            string name = actualColumn.ColumnName;
                             if (String.IsNullOrEmpty(name))
                             {
                                 // Columns with no name get a name made from their total-table
@@ -912,7 +912,7 @@ namespace Torritix.Toad.SmartGrid
                             context.ReverseIndex[totalResult.Columns.Count] = pair.Key;
                             // Each band repeats the query's column names; uniqueness across bands
                             // and queries depends on how FastTable handles repeated names.
-                            FastColumn column = totalResult.Columns.Add(name, Global.ConvertToSystemType(column2.DataType), name);
+                            FastColumn column = totalResult.Columns.Add(name, Global.ConvertToSystemType(actualColumn.DataType), name);
                             column.ExtendedProperties["columnContext"] = context;
                         }
                     }
@@ -1039,21 +1039,21 @@ namespace Torritix.Toad.SmartGrid
                                 }
                                 for (int newIndex = 0; newIndex < last.ActualColumns.Length; newIndex++)
                                 {
-                                    BandedGridColumn col2 = gridView.Columns[pair.Value + newIndex];
-                                    band.Columns.Add(col2);
+                                    BandedGridColumn gridColumn = gridView.Columns[pair.Value + newIndex];
+                                    band.Columns.Add(gridColumn);
                                     if (last != null)
                                     {
                                         // Hiding matches the column's caption, the result's column
                                         // name, exactly as listed in the query's HideColumns.
                                         if (last.Query.HideColumns
-                                            .Where(x => x == col2.Caption)
+                                            .Where(x => x == gridColumn.Caption)
                                             .FirstOrDefault() != null)
                                         {
-                                            col2.Visible = false;
+                                            gridColumn.Visible = false;
                                         }
                                         else
                                         {
-                                            col2.Visible = true;
+                                            gridColumn.Visible = true;
                                         }
                                     }
                                 }
@@ -1224,10 +1224,9 @@ namespace Torritix.Toad.SmartGrid
             if (gridView == null)
                 return;
             string fieldName = args.Column.FieldName;
-            int RowHandle = args.RowHandle;
             if (fieldName == "server")
             {
-                int rowIndex = gridView.GetDataSourceRowIndex(RowHandle);
+                int rowIndex = gridView.GetDataSourceRowIndex(args.RowHandle);
                 FastRow row = totalResult.Rows[rowIndex];
                 Image icon = null;
                 if (connectionImages.TryGetValue((string)row[0], out icon))
@@ -1252,11 +1251,10 @@ namespace Torritix.Toad.SmartGrid
             }
             else
             {
-                List<SmartGridError> errors = GetErrorsForLocation(fieldName, gridView.GetDataSourceRowIndex(RowHandle));
+                List<SmartGridError> errors = GetErrorsForLocation(fieldName, gridView.GetDataSourceRowIndex(args.RowHandle));
                 foreach (SmartGridError error in errors)
                 {
-                    Image errorImage = null;
-                    errorImage = GetErrorImage(error);
+                    Image errorImage = GetErrorImage(error);
                     if (errorImage == null)
                         break;
 
@@ -1373,7 +1371,7 @@ namespace Torritix.Toad.SmartGrid
                 if (context != null)
                 {
                     var formats = context.Query.Formats;
-                    int formatIndex = Array.FindIndex(formats, row => row == format);
+                    int formatIndex = Array.FindIndex(formats, candidate => candidate == format);
                     if (formatIndex > -1)
                     {
                         for (int rowIndex = 0; totalResult.Rows.Count > rowIndex; rowIndex++)
@@ -1808,7 +1806,7 @@ namespace Torritix.Toad.SmartGrid
         {
             lock (threadContexts)
             {
-                foreach (SmartGridEngine.ThreadContext threadContext in completedContexts)
+                foreach (ThreadContext threadContext in completedContexts)
                 {
 
                     foreach (KeyValuePair<string, Dictionary<SmartGridQuery, FastTable>> keyValuePair in threadContext.ProcessedResults)
@@ -1842,15 +1840,15 @@ namespace Torritix.Toad.SmartGrid
         }
 
         /// <summary>
-        /// The parameter is a column index despite its name; returns the owning query, or null for
-        /// server, schema, context and error columns.
+        /// Returns the query that owns the column at this index, or null for server, schema,
+        /// context and error columns.
         /// </summary>
-        public SmartGridQuery QueryForColumn(int columnName)
+        public SmartGridQuery QueryForColumn(int columnIndex)
         {
-            if (totalResult.Columns[columnName] != null)
+            if (totalResult.Columns[columnIndex] != null)
             {
-                var value = totalResult.Columns[columnName];
-                ColumnContext context = (ColumnContext)value.ExtendedProperties["columnContext"];
+                var column = totalResult.Columns[columnIndex];
+                ColumnContext context = (ColumnContext)column.ExtendedProperties["columnContext"];
                 if (context != null)
                 {
                     return context.Query;
