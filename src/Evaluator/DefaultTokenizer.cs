@@ -16,7 +16,7 @@ namespace Torritix.Toad.SmartGrid.Evaluator
 		private string input;
 		private int pos;
 		private int line;
-		private int lastLinePost;
+		private int lastLinePos;
 		private int lastPos;
 		private bool sqlIdentifiers;
 		private Regex operatorRe;
@@ -78,7 +78,7 @@ namespace Torritix.Toad.SmartGrid.Evaluator
 			if (offset == 1) {
 				if (pos < input.Length && input[pos] == '\n') {
 					line++;
-					lastLinePost = pos;
+					lastLinePos = pos;
 				}
 				pos++;
 			} else {
@@ -87,7 +87,7 @@ namespace Torritix.Toad.SmartGrid.Evaluator
 					offset = pos + offset - nl - 1;
 					pos = nl + 1;
 					line++;
-					lastLinePost = nl;
+					lastLinePos = nl;
 					nl = input.IndexOf('\n', nl + 1, offset);
 				}
 				pos += offset;
@@ -164,7 +164,7 @@ namespace Torritix.Toad.SmartGrid.Evaluator
 				value.Append(input[pos]);
 				IncreasePos(1);
 			}
-			int s = pos;
+			int exponentStart = pos;
 			if (pos < input.Length && char.ToLower(input[pos]) == 'e') {
 				value.Append(input[pos]);
 				IncreasePos(1);
@@ -174,16 +174,16 @@ namespace Torritix.Toad.SmartGrid.Evaluator
 						IncreasePos(1);
 					}
 				}
-				bool f = false;
+				bool exponentDigits = false;
 				while (pos < input.Length && char.IsNumber(input, pos)) {
-					f = true;
+					exponentDigits = true;
 					value.Append(input[pos]);
 					IncreasePos(1);
 				}
 				// Without exponent digits, the position and the value return to before the "e".
-				if (!f) {
-					value.Length -= pos - s;
-					pos = s; // without number, we failed
+				if (!exponentDigits) {
+					value.Length -= pos - exponentStart;
+					pos = exponentStart; // without number, we failed
 				}
 			}
 			if (number) {
@@ -260,7 +260,7 @@ namespace Torritix.Toad.SmartGrid.Evaluator
 		public int Column {
 			get {
 				// Counts from the position of the last newline passed.
-				return pos - lastLinePost;
+				return pos - lastLinePos;
 			}
 		}
 		

@@ -10,7 +10,7 @@ namespace Torritix.Toad.SmartGrid.Evaluator
         public delegate object IdentifierEvaluationHandler(object tag, string identifier);
         public delegate bool OperatorBinaryHandler(object tag, string oper);
 
-        public delegate object OperatorEvaluationHandler(object tag, string oped, params
+        public delegate object OperatorEvaluationHandler(object tag, string oper, params
 object[] values);
 
         public delegate string OperatorGroupHandler(object tag, string oper);
@@ -52,10 +52,10 @@ object[] values);
                     bool numeric2 = IsNumber(v2);
                     if (numeric1 && numeric2) {
                         if (!(v1 is double)) {
-                            v1 = (IComparable)Convert.ToDouble(v1);
+                            v1 = Convert.ToDouble(v1);
                         }
                         if (!(v2 is double)) {
-                            v2 = (IComparable)Convert.ToDouble(v2);
+                            v2 = Convert.ToDouble(v2);
                         }
                     } else {
                         v1 = v1.ToString();
@@ -286,7 +286,7 @@ object[] values)
                 if (values.Length == 1) {
                     SimpleArrayValue arr = new SimpleArrayValue();
                     if ((varval != null && varval.Type == IdentifierType.Array)) {
-                        arr.Array.AddRange((ICollection)((IEvaluatorValue)values[0]).Value);
+                        arr.Array.AddRange((ICollection)varval.Value);
                     } else {
                         arr.Add(values[0]);
                     }
@@ -319,11 +319,11 @@ catch (NullReferenceException) {
                     return false;
                 }
             } else if (String.Compare(oper, "IN", true) == 0) {
-                IEvaluatorValue values2 = values[1] as IEvaluatorValue;
-                if (values2 != null && values2.Type == IdentifierType.Array) {
+                IEvaluatorValue list = values[1] as IEvaluatorValue;
+                if (list != null && list.Type == IdentifierType.Array) {
                     // IN tests equality against each array item with the same type coercion as
                     // "=". A right side that is not an array is a single equality test.
-                    foreach (object item in (IEnumerable)((IEvaluatorValue)values[1]).Value) {
+                    foreach (object item in (IEnumerable)list.Value) {
                         object ret = Compare("=", values[0], item);
                         if (ret is bool && ((bool)ret)) {
                             return true;
@@ -535,7 +535,7 @@ catch (FormatException) {
             // True at the start and after every operator, so the same symbol becomes unary there
             // and binary after an operand. In "-a - b" the first minus is unary and the second is
             // binary.
-            bool exprected_operand = true;
+            bool expected_operand = true;
 
             try {
                 Token token;
@@ -544,7 +544,7 @@ catch (FormatException) {
                         case TokenType.Operator:
                         case TokenType.BinaryOperator:
                         case TokenType.UnaryOperator:
-                            if (exprected_operand) {
+                            if (expected_operand) {
                                 token.SetTokenType(TokenType.UnaryOperator);
                                 if (!operatorUnaryEvent(tag, token.Value)) {
                                     throw new EvaluationException(tokenizer, Global.GetString(typeof(Evaluator), "Invalid unary operator: {0}", token.Value));
@@ -555,7 +555,7 @@ catch (FormatException) {
                                     throw new EvaluationException(tokenizer, Global.GetString(typeof(Evaluator), "Invalid unary operator: {0}", token.Value));
                                 }
                             }
-                            exprected_operand = true;
+                            expected_operand = true;
 
                             // A non-null result marks a group token. It is either an opener that
                             // returns its closer, or a closer that returns its opener.
@@ -572,7 +572,7 @@ catch (FormatException) {
                                     groups.RemoveAt(groups.Count - 1);
                                     // A closed group counts as an operand, so an operator after
                                     // ")" is read as binary.
-                                    exprected_operand = false;
+                                    expected_operand = false;
                                     Token topop = (Token)operatorq[operatorq.Count - 1];
                                     do {
                                         topop = ((Token)operatorq[operatorq.Count - 1]);
@@ -620,7 +620,7 @@ catch (FormatException) {
                         case TokenType.Identifier:
                         case TokenType.Number:
                             outputq.Add(token);
-                            exprected_operand = false;
+                            expected_operand = false;
                             break;
                     }
                 }

@@ -90,16 +90,16 @@ namespace Torritix.Toad.SmartGrid.Model
 			if (VersionMaximumVersion.Major != int.MaxValue && connection.DatabaseVersion.CompareTo(VersionMaximumVersion) >= 0) return false;
 			if (!string.IsNullOrEmpty(VersionQuery) && !string.IsNullOrEmpty(VersionQueryEvaluation)) {
 				using (IDbCommand cmd = dbConnection.CreateCommand()) {
-					IDataParameter param = connection.CreateParameter(cmd, "schema");
-					param.DbType = DbType.String;
-					param.Value = schema;
-					IDataParameter param2 = connection.CreateParameter(cmd, "connection");
-					param2.DbType = DbType.String;
-					param2.Value = connection.Name;
-					IDataParameter param3 = connection.CreateParameter(cmd, "now");
-					param3.DbType = DbType.DateTime;
-					param3.Value = DateTime.Now;
-					using (IDataReader reader = connection.Query(dbConnection, VersionQuery, param, param2, param3)) {
+					IDataParameter schemaParameter = connection.CreateParameter(cmd, "schema");
+					schemaParameter.DbType = DbType.String;
+					schemaParameter.Value = schema;
+					IDataParameter connectionParameter = connection.CreateParameter(cmd, "connection");
+					connectionParameter.DbType = DbType.String;
+					connectionParameter.Value = connection.Name;
+					IDataParameter nowParameter = connection.CreateParameter(cmd, "now");
+					nowParameter.DbType = DbType.DateTime;
+					nowParameter.Value = DateTime.Now;
+					using (IDataReader reader = connection.Query(dbConnection, VersionQuery, schemaParameter, connectionParameter, nowParameter)) {
 						// A probe that returns no row rejects this variant.
 						if (!reader.Read()) return false;
 						Evaluator.Evaluator evaluator = new Evaluator.Evaluator();
@@ -139,11 +139,11 @@ namespace Torritix.Toad.SmartGrid.Model
 		/// sorts like empty text.
 		/// </summary>
 		int IComparable.CompareTo(object obj) {
-			SmartGridVersion vv = (SmartGridVersion) obj;
-			if (vv.VersionConnectionType == VersionConnectionType) {
-				return VersionMinimumVersion.CompareTo(vv.VersionMinimumVersion);
+			SmartGridVersion other = (SmartGridVersion) obj;
+			if (other.VersionConnectionType == VersionConnectionType) {
+				return VersionMinimumVersion.CompareTo(other.VersionMinimumVersion);
 			}
-			return (VersionConnectionType ?? string.Empty).CompareTo(vv.VersionConnectionType ?? string.Empty);
+			return (VersionConnectionType ?? string.Empty).CompareTo(other.VersionConnectionType ?? string.Empty);
 		}
 
 		private SmartGridVersion(SmartGridVersion other) {
