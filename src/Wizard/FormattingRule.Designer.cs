@@ -17,7 +17,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
         {
             DevExpress.XtraTreeList.FilterCondition filterCondition1 = new DevExpress.XtraTreeList.FilterCondition();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormattingRule));
-            this.schemaColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.columnsColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.columnsList = new DevExpress.XtraTreeList.TreeList();
             this.conditionList = new DevExpress.XtraTreeList.TreeList();
             this.conditionColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
@@ -29,7 +29,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.pcSqlEditor = new DevExpress.XtraEditors.PanelControl();
             this.gcHint = new DevExpress.XtraEditors.GroupControl();
-            this.pbInformatin = new System.Windows.Forms.PictureBox();
+            this.pbInformation = new System.Windows.Forms.PictureBox();
             this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
             this.textEdit2 = new DevExpress.XtraEditors.MemoEdit();
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
@@ -48,33 +48,33 @@ namespace Torritix.Toad.SmartGrid.Wizard
             this.pcSqlEditor.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gcHint)).BeginInit();
             this.gcHint.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pbInformatin)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbInformation)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.textEdit2.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
             this.panelControl1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // schemaColumn
+            // columnsColumn
             // 
-            this.schemaColumn.Caption = "Cells in Columns";
-            this.schemaColumn.FieldName = "columns";
-            this.schemaColumn.MinWidth = 52;
-            this.schemaColumn.Name = "schemaColumn";
-            this.schemaColumn.OptionsColumn.AllowEdit = false;
-            this.schemaColumn.OptionsColumn.AllowMove = false;
-            this.schemaColumn.OptionsColumn.AllowMoveToCustomizationForm = false;
-            this.schemaColumn.OptionsColumn.ReadOnly = true;
-            this.schemaColumn.Visible = true;
-            this.schemaColumn.VisibleIndex = 0;
-            this.schemaColumn.Width = 622;
+            this.columnsColumn.Caption = "Cells in Columns";
+            this.columnsColumn.FieldName = "columns";
+            this.columnsColumn.MinWidth = 52;
+            this.columnsColumn.Name = "columnsColumn";
+            this.columnsColumn.OptionsColumn.AllowEdit = false;
+            this.columnsColumn.OptionsColumn.AllowMove = false;
+            this.columnsColumn.OptionsColumn.AllowMoveToCustomizationForm = false;
+            this.columnsColumn.OptionsColumn.ReadOnly = true;
+            this.columnsColumn.Visible = true;
+            this.columnsColumn.VisibleIndex = 0;
+            this.columnsColumn.Width = 622;
             // 
             // columnsList
             // 
             this.columnsList.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left)));
             this.columnsList.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
-            this.schemaColumn});
-            filterCondition1.Column = this.schemaColumn;
+            this.columnsColumn});
+            filterCondition1.Column = this.columnsColumn;
             filterCondition1.Condition = DevExpress.XtraTreeList.FilterConditionEnum.NotContains;
             filterCondition1.Value1 = "mng";
             filterCondition1.Visible = true;
@@ -211,7 +211,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
             // 
             // gcHint
             // 
-            this.gcHint.Controls.Add(this.pbInformatin);
+            this.gcHint.Controls.Add(this.pbInformation);
             this.gcHint.Controls.Add(this.labelControl2);
             this.gcHint.Location = new System.Drawing.Point(5, 125);
             this.gcHint.Name = "gcHint";
@@ -219,18 +219,18 @@ namespace Torritix.Toad.SmartGrid.Wizard
             this.gcHint.TabIndex = 2;
             this.gcHint.Text = "Allows you to specify a custom expression";
             // 
-            // pbInformatin
+            // pbInformation
             // 
-            this.pbInformatin.ErrorImage = null;
-            this.pbInformatin.Image = global::Torritix.Toad.SmartGrid.Properties.Resources.Info48x48;
-            this.pbInformatin.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.pbInformatin.InitialImage = null;
-            this.pbInformatin.Location = new System.Drawing.Point(9, 24);
-            this.pbInformatin.Name = "pbInformatin";
-            this.pbInformatin.Size = new System.Drawing.Size(40, 40);
-            this.pbInformatin.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-            this.pbInformatin.TabIndex = 10;
-            this.pbInformatin.TabStop = false;
+            this.pbInformation.ErrorImage = null;
+            this.pbInformation.Image = global::Torritix.Toad.SmartGrid.Properties.Resources.Info48x48;
+            this.pbInformation.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.pbInformation.InitialImage = null;
+            this.pbInformation.Location = new System.Drawing.Point(9, 24);
+            this.pbInformation.Name = "pbInformation";
+            this.pbInformation.Size = new System.Drawing.Size(40, 40);
+            this.pbInformation.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.pbInformation.TabIndex = 10;
+            this.pbInformation.TabStop = false;
             // 
             // labelControl2
             // 
@@ -305,7 +305,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
             this.pcSqlEditor.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.gcHint)).EndInit();
             this.gcHint.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.pbInformatin)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbInformation)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.textEdit2.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
             this.panelControl1.ResumeLayout(false);
@@ -314,7 +314,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
         }
 
         private DevExpress.XtraTreeList.TreeList columnsList;
-        private DevExpress.XtraTreeList.Columns.TreeListColumn schemaColumn;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn columnsColumn;
         private DevExpress.XtraTreeList.TreeList conditionList;
         private DevExpress.XtraTreeList.Columns.TreeListColumn conditionColumn;
         private DevExpress.XtraEditors.TextEdit textEdit1;
@@ -327,7 +327,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
         private DevExpress.Utils.ToolTipController toolTipController1;
         private DevExpress.XtraEditors.GroupControl gcHint;
         private DevExpress.XtraEditors.LabelControl labelControl2;
-        private System.Windows.Forms.PictureBox pbInformatin;
+        private System.Windows.Forms.PictureBox pbInformation;
         private DevExpress.XtraEditors.MemoEdit textEdit2;
         private DevExpress.XtraEditors.PanelControl panelControl1;
         private DevExpress.XtraEditors.SimpleButton simpleButton2;

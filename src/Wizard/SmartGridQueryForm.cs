@@ -50,7 +50,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 		private string[] initialGrouping, initialHideColumns;
 		private bool showHintOnComplete;
 		private string[] columns;
-		private ImageList imageList1;
+		private ImageList stateImageList;
 		private string menuColumnCaption;
 		private string menuCellValue;
 
@@ -136,10 +136,10 @@ namespace Torritix.Toad.SmartGrid.Wizard
 				}
 			}
 
-			imageList1 = new ImageList();
-			imageList1.Images.Add(Torritix.Toad.SmartGrid.Properties.Resources.error16);
-			imageList1.Images.Add(Torritix.Toad.SmartGrid.Properties.Resources.normal16);
-			formatList.StateImageList = imageList1;
+			stateImageList = new ImageList();
+			stateImageList.Images.Add(Torritix.Toad.SmartGrid.Properties.Resources.error16);
+			stateImageList.Images.Add(Torritix.Toad.SmartGrid.Properties.Resources.normal16);
+			formatList.StateImageList = stateImageList;
 
 			if (query.Formats != null)
 			{
@@ -200,7 +200,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 				// The "column" identifier evaluates to a sentinel int so the operator handler can
 				// tell which operand is the current column; every other identifier evaluates to 0.
 				evaluator.SetIdentifierEvaluationHandler((tag, token) => token == "column" ? CurrentColumnValue : 0);
-				evaluator.SetOperatorEvaluationHandler((tag, oped, values) =>
+				evaluator.SetOperatorEvaluationHandler((tag, oper, values) =>
 				{
 					// Only a single binary comparison is decodable; a second operator, or one with
 					// other than two operands, aborts decoding so the text is kept as a custom
@@ -224,7 +224,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 					else
 						throw new InvalidOperationException();
 
-					evaluatedType = Array.IndexOf(PredefinedOperators, oped);
+					evaluatedType = Array.IndexOf(PredefinedOperators, oper);
 					if (evaluatedType < 0)
 						throw new InvalidOperationException();
 
@@ -241,7 +241,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 							evaluatedType--;
 					}
 
-					return evaluator.DefaultOperatorEvaluatorHandler(tag, oped, values);
+					return evaluator.DefaultOperatorEvaluatorHandler(tag, oper, values);
 				});
 				evaluator.Evaluate(new DefaultTokenizer(formatEvaluator));
 			}
@@ -561,7 +561,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 
 		private void formattingCloseUp(object sender, CancelEventArgs e)
 		{
-			((Control)formatList).BeginInvoke(new MethodInvoker(PostFormattingChanges));
+			formatList.BeginInvoke(new MethodInvoker(PostFormattingChanges));
 		}
 
 		private void PostFormattingChanges()
@@ -578,7 +578,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 		{
 			// Pending edits of the focused version are flushed before the list is read.
 			saveCurrentVersion(null, null);
-			SmartGridQuery model = new SmartGridQuery();
+			SmartGridQuery query = new SmartGridQuery();
 			List<SmartGridVersion> versions = new List<SmartGridVersion>();
 			foreach (TreeListNode node in versionList.Nodes)
 			{
@@ -586,15 +586,15 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			}
 			// The default SQL is always appended last, after the alternates in list order.
 			versions.Add(new SmartGridVersion { Query = sqlEditor.Text });
-			model.Versions = versions.ToArray();
+			query.Versions = versions.ToArray();
 
-			model.Formats = GetFormats();
+			query.Formats = GetFormats();
 
-			model.Grouping = GenerateGrouping();
-			model.HideColumns = GenerateHideColumn();
-			model.Name = (string)captionEdit.EditValue;
+			query.Grouping = GenerateGrouping();
+			query.HideColumns = GenerateHideColumn();
+			query.Name = (string)captionEdit.EditValue;
 
-			return model;
+			return query;
 		}
 
 		private SmartGridFormat[] GetFormats()
@@ -895,10 +895,10 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			}
 		}
 
-		public void SetName(int NumberOfQueries)
+		public void SetName(int numberOfQueries)
 		{
 			if (string.IsNullOrEmpty((string)captionEdit.EditValue))
-				captionEdit.Text = "NewQuery" + NumberOfQueries;
+				captionEdit.Text = "NewQuery" + numberOfQueries;
 		}
 
 		public void SetSql(string sql)
@@ -961,7 +961,6 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			e.Cancel = CheckColumns();
 			if (!e.Cancel)
 			{
-				var node = formatList.FocusedNode;
 				var format = (SmartGridFormat)formatList.FocusedNode.Tag;
 				formattingRule.LoadFormat(format, columns);
 			}
@@ -972,7 +971,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			if (formatList.FocusedNode != null)
 			{
 				var node = formatList.FocusedNode;
-				var format = (SmartGridFormat)formatList.FocusedNode.Tag;
+				var format = (SmartGridFormat)node.Tag;
 				if (formattingRule.CanUpdate)
 				{
 					formattingRule.UpdateFormat(format);
@@ -988,7 +987,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 					node.StateImageIndex = 0;
 
 				formatList.Focus();
-				node.SetValue(0, ((SmartGridFormat)node.Tag).FormatDescription());
+				node.SetValue(0, format.FormatDescription());
 			}
 		}
 
@@ -996,7 +995,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 		{
 			if (e.KeyCode == Keys.F1)
 			{
-				Toad.Interface.PluginInterface.Implementation.ShowHelpTopic("1149");
+				PluginInterface.Implementation.ShowHelpTopic("1149");
 			}
 		}
 
@@ -1006,7 +1005,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			layoutControlGroup1.Clear();
 			// Toggles between two arrangements of the SQL, formatting and preview areas; the
 			// preview is reset to half the layout height each time.
-			if (def)
+			if (defaultLayout)
 			{
 				layoutControlGroup1.AddItem(lcSQL);
 				layoutControlGroup1.AddItem(verticalSplitter, lcSQL, DevExpress.XtraLayout.Utils.InsertType.Right);
@@ -1026,10 +1025,10 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			lcPreview.Size = new Size(lcPreview.Width, layoutControl1.Height / 2);
 			layoutControlGroup1.EndUpdate();
 
-			def = !def;
+			defaultLayout = !defaultLayout;
 		}
 
-		private System.Boolean def = true;
+		private bool defaultLayout = true;
 
 		private void toolTipController_GetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
 		{
@@ -1039,11 +1038,10 @@ namespace Torritix.Toad.SmartGrid.Wizard
 				TreeListHitInfo info = tree.CalcHitInfo(e.ControlMousePosition);
 				if (info.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Cell)
 				{
-					object o = new TreeListCellToolTipInfo(info.Node, info.Column, null);
 					SmartGridFormat format = (SmartGridFormat)info.Node.Tag;
 					if (format != null && !string.IsNullOrEmpty(format.ErrorMessage))
 					{
-						e.Info = new ToolTipControlInfo(o, format.ErrorMessage);
+						e.Info = new ToolTipControlInfo(new TreeListCellToolTipInfo(info.Node, info.Column, null), format.ErrorMessage);
 					}
 				}
 			}
