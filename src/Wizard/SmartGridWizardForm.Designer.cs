@@ -49,7 +49,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
             this.beOpenFromFile = new DevExpress.XtraEditors.ButtonEdit();
             this.checkOpenExisting = new DevExpress.XtraEditors.CheckEdit();
             this.templateSelection = new DevExpress.XtraTreeList.TreeList();
-            this.templateColmn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.templateColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.serverPage = new DevExpress.XtraWizard.WizardPage();
@@ -187,7 +187,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.templateSelection.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
-            this.templateColmn});
+            this.templateColumn});
             this.templateSelection.Location = new System.Drawing.Point(28, 145);
             this.templateSelection.Name = "templateSelection";
             this.templateSelection.OptionsBehavior.Editable = false;
@@ -202,17 +202,17 @@ namespace Torritix.Toad.SmartGrid.Wizard
             this.templateSelection.TabIndex = 5;
             this.templateSelection.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.templateSelection_FocusedNodeChanged);
             // 
-            // templateColmn
+            // templateColumn
             // 
-            this.templateColmn.Caption = "Sample Queries";
-            this.templateColmn.FieldName = "template";
-            this.templateColmn.MinWidth = 33;
-            this.templateColmn.Name = "templateColmn";
-            this.templateColmn.OptionsColumn.AllowMove = false;
-            this.templateColmn.OptionsColumn.AllowMoveToCustomizationForm = false;
-            this.templateColmn.Visible = true;
-            this.templateColmn.VisibleIndex = 0;
-            this.templateColmn.Width = 92;
+            this.templateColumn.Caption = "Sample Queries";
+            this.templateColumn.FieldName = "template";
+            this.templateColumn.MinWidth = 33;
+            this.templateColumn.Name = "templateColumn";
+            this.templateColumn.OptionsColumn.AllowMove = false;
+            this.templateColumn.OptionsColumn.AllowMoveToCustomizationForm = false;
+            this.templateColumn.Visible = true;
+            this.templateColumn.VisibleIndex = 0;
+            this.templateColumn.Width = 92;
             // 
             // imageList
             // 
@@ -681,7 +681,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
         private TreeListMover listMover;
         private LabelControl labelControl1;
         private TreeList templateSelection;
-        private TreeListColumn templateColmn;
+        private TreeListColumn templateColumn;
         private LabelControl serversTopLabel;
         private LabelControl queryTopLabel;
         private TreeListColumn schemaColumn;

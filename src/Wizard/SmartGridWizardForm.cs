@@ -74,11 +74,11 @@ namespace Torritix.Toad.SmartGrid.Wizard
 
             // Group nodes are keyed by their path joined with "|" below the common prefix. Two
             // folders with the same name under different parents therefore stay distinct.
-            System.Collections.Generic.Dictionary<string, TreeListNode> groups = new Dictionary<string, TreeListNode>();
-            System.Collections.Generic.Dictionary<string, SmartGridConnection> connectionIds = new Dictionary<string, SmartGridConnection>();
+            Dictionary<string, TreeListNode> groups = new Dictionary<string, TreeListNode>();
+            Dictionary<string, SmartGridConnection> connectionIds = new Dictionary<string, SmartGridConnection>();
              Dictionary<Image, int> images = new Dictionary<Image, int>();
 
-            rgPickSchemas.SelectedIndex = (model.IsFullyQualified ==true) ? 0 : 1;
+            rgPickSchemas.SelectedIndex = model.IsFullyQualified ? 0 : 1;
 
             if (model.Connections != null)
             {
@@ -377,12 +377,12 @@ namespace Torritix.Toad.SmartGrid.Wizard
                 // is not shown, but a checked node with no schemas still gets the default schema.
                 if (node != null && node.Checked)
                 {
-                    SmartGridConnection connectionNode = (SmartGridConnection)node[this.serverSchemaColumn];
-                    HashSet<string> selectedSchemas = new HashSet<string>(connectionNode.Schemas ?? new string[0]);
+                    SmartGridConnection gridConnection = (SmartGridConnection)node[this.serverSchemaColumn];
+                    HashSet<string> selectedSchemas = new HashSet<string>(gridConnection.Schemas ?? new string[0]);
                     // Make sure there is a save default state
                     if (selectedSchemas.Count == 0)
                     {
-                        connectionNode.Schemas = new string[] { defaultSchema };
+                        gridConnection.Schemas = new string[] { defaultSchema };
                         serverList.RefreshNode(node);
                     }
 
@@ -490,8 +490,8 @@ namespace Torritix.Toad.SmartGrid.Wizard
         private TreeListNode FindFirstConnection(TreeListNode parent, bool test, out IToadConnection connection, out string schema)
         {
             connection = parent.Tag as IToadConnection;
-            SmartGridConnection connectionNode = parent[this.serverSchemaColumn] as SmartGridConnection;
-            if (parent.Checked && connectionNode !=null && connection != null && connectionNode.Schemas != null && connectionNode.Schemas.Length  > 0)
+            SmartGridConnection gridConnection = parent[this.serverSchemaColumn] as SmartGridConnection;
+            if (parent.Checked && gridConnection !=null && connection != null && gridConnection.Schemas != null && gridConnection.Schemas.Length  > 0)
             {
                 if (test)
                 {
@@ -500,7 +500,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
                         IDbConnection con = connection.GetTemporaryConnection();
                         try
                         {
-                            foreach (string s in connectionNode.Schemas)
+                            foreach (string s in gridConnection.Schemas)
                             {
                                 try
                                 {
@@ -526,7 +526,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
                 }
                 else
                 {
-                    foreach (string s in connectionNode.Schemas)
+                    foreach (string s in gridConnection.Schemas)
                     {
                         schema = s;
                         return parent;
@@ -596,7 +596,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
         {
             SmartGridModel model = new SmartGridModel();
             // Radio index 0 is "Use Fully-Qualified SQL".
-            model.IsFullyQualified = ((int)rgPickSchemas.SelectedIndex  == 0) ? true : false;
+            model.IsFullyQualified = rgPickSchemas.SelectedIndex == 0;
 
             List<SmartGridConnection> connections = new List<SmartGridConnection>();
             foreach (TreeListNode node in serverList.Nodes)
@@ -623,11 +623,11 @@ namespace Torritix.Toad.SmartGrid.Wizard
             if (parent.Checked)
             {
 
-                SmartGridConnection node = (SmartGridConnection)parent[this.serverSchemaColumn];
+                SmartGridConnection gridConnection = (SmartGridConnection)parent[this.serverSchemaColumn];
 
-                if (node != null && node.Schemas != null && node.Schemas.Length > 0)
+                if (gridConnection != null && gridConnection.Schemas != null && gridConnection.Schemas.Length > 0)
                 {
-                    connections.Add(node);
+                    connections.Add(gridConnection);
                 }
             }
             foreach (TreeListNode node in parent.Nodes)
@@ -687,14 +687,14 @@ namespace Torritix.Toad.SmartGrid.Wizard
             
             if (wizardControl.SelectedPage == serverPage)
             {
-                IToadConnection iConnection = null;
+                IToadConnection connection = null;
                 string schema = null;
                 // On entering the server page, focusing the first valid connection starts a schema
                 // fetch for it. Next is allowed only if one exists.
                 serverPage.AllowNext = false;
                 foreach (TreeListNode parent in serverList.Nodes)
                 {
-                    TreeListNode find = FindFirstConnection(parent, false, out iConnection, out schema);
+                    TreeListNode find = FindFirstConnection(parent, false, out connection, out schema);
                     if (find != null)
                     {
                         serverList.FocusedNode = find;
@@ -716,8 +716,8 @@ namespace Torritix.Toad.SmartGrid.Wizard
             RadioGroup rg = sender as RadioGroup;
             if (rg.SelectedIndex >= 0)
             {
-                RadioGroupItem o = rg.Properties.Items[rg.SelectedIndex];
-                if ((bool)o.Value)
+                RadioGroupItem item = rg.Properties.Items[rg.SelectedIndex];
+                if ((bool)item.Value)
                 {
                     this.schemaList.Visible = true;
                     this.schemaFilterEdit.Visible = true;
@@ -756,13 +756,13 @@ namespace Torritix.Toad.SmartGrid.Wizard
                 ResetToDefaultSchema(child);
         }
 
-        protected void DrawCheckBox(Graphics g, RepositoryItemCheckEdit edit, Rectangle r, bool Checked)
+        protected void DrawCheckBox(Graphics g, RepositoryItemCheckEdit edit, Rectangle r, bool isChecked)
         {
 
             CheckEditViewInfo info = edit.CreateViewInfo() as CheckEditViewInfo;
             DevExpress.XtraEditors.Drawing.CheckEditPainter painter = edit.CreatePainter() as DevExpress.XtraEditors.Drawing.CheckEditPainter;
 
-            info.EditValue = Checked;
+            info.EditValue = isChecked;
             info.Bounds = r;
             info.CalcViewInfo(g);
 
@@ -923,10 +923,10 @@ namespace Torritix.Toad.SmartGrid.Wizard
         {
             if (serverList.FocusedNode != null)
             {
-                IToadConnection node = serverList.FocusedNode.Tag as IToadConnection;
-                if (node != null)
+                IToadConnection connection = serverList.FocusedNode.Tag as IToadConnection;
+                if (connection != null)
                 {
-                    this.schemaColumn.Caption = node.SchemaLabel;
+                    this.schemaColumn.Caption = connection.SchemaLabel;
                     schemaList.ClearNodes();
                     schemaList.Enabled = false;
                     this.progressPanel.BringToFront();
@@ -937,7 +937,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
                     }
                     // The schema list is fetched on a separate thread so the UI does not block.
                     // Results come back through BeginInvoke.
-                    new Thread(FetchSchemaList).Start(node);
+                    new Thread(FetchSchemaList).Start(connection);
                 }
                 else
                 {
@@ -953,8 +953,8 @@ namespace Torritix.Toad.SmartGrid.Wizard
             // selection, is treated as fully qualified.
             if (this.rgPickSchemas.SelectedIndex >= 0) 
             {
-                RadioGroupItem o = this.rgPickSchemas.Properties.Items[this.rgPickSchemas.SelectedIndex];
-                if ((bool)o.Value)
+                RadioGroupItem item = this.rgPickSchemas.Properties.Items[this.rgPickSchemas.SelectedIndex];
+                if ((bool)item.Value)
                 {
                     return false;
                 }
