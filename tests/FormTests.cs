@@ -212,7 +212,7 @@ namespace Tests
 				dialog.Show();
 				return dialog;
 			});
-			CheckedComboBoxEdit grouping = Field<CheckedComboBoxEdit>(form, "groupingCheckEdit"), hide = Field<CheckedComboBoxEdit>(form, "showColBoxEdit");
+			CheckedComboBoxEdit grouping = Field<CheckedComboBoxEdit>(form, "groupingCheckEdit"), hide = Field<CheckedComboBoxEdit>(form, "hideColumnsEdit");
 			host.WaitFor(() => grouping.Enabled && hide.Enabled);
 			host.OnUi(() =>
 			{
@@ -253,7 +253,7 @@ namespace Tests
 				return dialog;
 			});
 			SimpleButton refresh = Field<SimpleButton>(form, "generatePreview");
-			CheckedComboBoxEdit hide = Field<CheckedComboBoxEdit>(form, "showColBoxEdit");
+			CheckedComboBoxEdit hide = Field<CheckedComboBoxEdit>(form, "hideColumnsEdit");
 			host.WaitFor(() => refresh.Enabled);
 			host.OnUi(() =>
 			{

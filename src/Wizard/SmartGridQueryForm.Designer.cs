@@ -52,7 +52,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
 			this.panelControl3 = new DevExpress.XtraEditors.PanelControl();
 			this.labelControl5 = new DevExpress.XtraEditors.LabelControl();
-			this.showColBoxEdit = new DevExpress.XtraEditors.CheckedComboBoxEdit();
+			this.hideColumnsEdit = new DevExpress.XtraEditors.CheckedComboBoxEdit();
 			this.groupingCheckLabel = new DevExpress.XtraEditors.LabelControl();
 			this.groupingCheckEdit = new DevExpress.XtraEditors.CheckedComboBoxEdit();
 			this.generatePreview = new DevExpress.XtraEditors.SimpleButton();
@@ -135,7 +135,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			this.previewPanel.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.panelControl3)).BeginInit();
 			this.panelControl3.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.showColBoxEdit.Properties)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.hideColumnsEdit.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.groupingCheckEdit.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.panelSQL)).BeginInit();
 			this.panelSQL.SuspendLayout();
@@ -530,7 +530,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			// 
 			this.panelControl3.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
 			this.panelControl3.Controls.Add(this.labelControl5);
-			this.panelControl3.Controls.Add(this.showColBoxEdit);
+			this.panelControl3.Controls.Add(this.hideColumnsEdit);
 			this.panelControl3.Controls.Add(this.groupingCheckLabel);
 			this.panelControl3.Controls.Add(this.groupingCheckEdit);
 			this.panelControl3.Dock = System.Windows.Forms.DockStyle.Right;
@@ -548,17 +548,17 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			this.labelControl5.TabIndex = 4;
 			this.labelControl5.Text = "Hide Columns:";
 			// 
-			// showColBoxEdit
+			// hideColumnsEdit
 			// 
-			this.showColBoxEdit.Anchor = System.Windows.Forms.AnchorStyles.None;
-			this.showColBoxEdit.Enabled = false;
-			this.showColBoxEdit.Location = new System.Drawing.Point(76, 9);
-			this.showColBoxEdit.Name = "showColBoxEdit";
-			this.showColBoxEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
-			this.showColBoxEdit.Properties.SelectAllItemVisible = false;
-			this.showColBoxEdit.Size = new System.Drawing.Size(100, 20);
-			this.showColBoxEdit.TabIndex = 3;
-			this.showColBoxEdit.EditValueChanged += new System.EventHandler(this.showColBoxEdit_EditValueChanged);
+			this.hideColumnsEdit.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this.hideColumnsEdit.Enabled = false;
+			this.hideColumnsEdit.Location = new System.Drawing.Point(76, 9);
+			this.hideColumnsEdit.Name = "hideColumnsEdit";
+			this.hideColumnsEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
+			this.hideColumnsEdit.Properties.SelectAllItemVisible = false;
+			this.hideColumnsEdit.Size = new System.Drawing.Size(100, 20);
+			this.hideColumnsEdit.TabIndex = 3;
+			this.hideColumnsEdit.EditValueChanged += new System.EventHandler(this.hideColumnsEdit_EditValueChanged);
 			// 
 			// groupingCheckLabel
 			// 
@@ -1193,7 +1193,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			((System.ComponentModel.ISupportInitialize)(this.panelControl3)).EndInit();
 			this.panelControl3.ResumeLayout(false);
 			this.panelControl3.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)(this.showColBoxEdit.Properties)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.hideColumnsEdit.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.groupingCheckEdit.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.panelSQL)).EndInit();
 			this.panelSQL.ResumeLayout(false);
@@ -1338,6 +1338,6 @@ namespace Torritix.Toad.SmartGrid.Wizard
 		private DevExpress.XtraEditors.SimpleButton simpleButton1;
 		private DevExpress.XtraWaitForm.ProgressPanel progressPanel;
 		private DevExpress.XtraEditors.LabelControl labelControl5;
-		private DevExpress.XtraEditors.CheckedComboBoxEdit showColBoxEdit;
+		private DevExpress.XtraEditors.CheckedComboBoxEdit hideColumnsEdit;
 	}
 }

@@ -534,7 +534,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			}
 		}
 
-		private void showColBoxEdit_EditValueChanged(object sender, EventArgs e)
+		private void hideColumnsEdit_EditValueChanged(object sender, EventArgs e)
 		{
 			if (engine != null)
 			{
@@ -741,16 +741,16 @@ namespace Torritix.Toad.SmartGrid.Wizard
 				}
 				groupingCheckEdit.EditValueChanged += groupingCheckEdit_EditValueChanged;
 
-				showColBoxEdit.EditValueChanged -= showColBoxEdit_EditValueChanged;
-				showColBoxEdit.Enabled = true;
-				showColBoxEdit.Properties.Items.Clear();
+				hideColumnsEdit.EditValueChanged -= hideColumnsEdit_EditValueChanged;
+				hideColumnsEdit.Enabled = true;
+				hideColumnsEdit.Properties.Items.Clear();
 				foreach (string column in engine.ColumnsForQuery(workingQuery, false))
 				{
-					int index = showColBoxEdit.Properties.Items.Add(column);
+					int index = hideColumnsEdit.Properties.Items.Add(column);
 					if (workingQuery.HideColumns != null && Array.IndexOf(workingQuery.HideColumns, column) >= 0)
-						showColBoxEdit.Properties.Items[index].CheckState = CheckState.Checked;
+						hideColumnsEdit.Properties.Items[index].CheckState = CheckState.Checked;
 				}
-				showColBoxEdit.EditValueChanged += showColBoxEdit_EditValueChanged;
+				hideColumnsEdit.EditValueChanged += hideColumnsEdit_EditValueChanged;
 
 
 			}
@@ -835,7 +835,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 			progressPanel.Visible = true;
 			generatePreview.Enabled = false;
 			groupingCheckEdit.Enabled = false;
-			showColBoxEdit.Enabled = false;
+			hideColumnsEdit.Enabled = false;
 		}
 
 		private string[] GenerateGrouping()
@@ -871,15 +871,15 @@ namespace Torritix.Toad.SmartGrid.Wizard
 
 		private string[] GenerateHideColumn()
 		{
-			if (showColBoxEdit.Enabled)
+			if (hideColumnsEdit.Enabled)
 			{
 				var list = new List<string>();
-				foreach (CheckedListBoxItem item in showColBoxEdit.Properties.Items)
+				foreach (CheckedListBoxItem item in hideColumnsEdit.Properties.Items)
 				{
 					if (item.CheckState == CheckState.Checked)
 						list.Add((string)item.Value);
 				}
-				if (list.Count > 0 && list.Count == showColBoxEdit.Properties.Items.Count)
+				if (list.Count > 0 && list.Count == hideColumnsEdit.Properties.Items.Count)
 					list.RemoveAt(list.Count - 1);
 				if (list.Count == 0)
 					return null;
