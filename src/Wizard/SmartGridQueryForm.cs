@@ -725,7 +725,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 				{
 					var format = (SmartGridFormat)node.Tag;
 					if (format.FormatColumns != null && format.FormatColumns.Length == columns.Length)
-						formatList.RefreshCell(node, formatList.Columns[1]);
+						formatList.RefreshCell(node, columnsColumn);
 				}
 
 				// The handlers are detached while the items are rebuilt, so setting check states
@@ -987,7 +987,7 @@ namespace Torritix.Toad.SmartGrid.Wizard
 					node.StateImageIndex = 0;
 
 				formatList.Focus();
-				node.SetValue(0, format.FormatDescription());
+				node.SetValue(conditionColumn, format.FormatDescription());
 			}
 		}
 
